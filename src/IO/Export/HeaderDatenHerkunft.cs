@@ -1,0 +1,22 @@
+namespace AkteImporter.IO.Export
+{
+    using System;
+
+    /// <summary>
+    /// Describes the source of the business info this header represents.<br />
+    /// </summary>
+    [Serializable]
+    [Flags]
+    public enum HeaderDatenHerkunft
+    {
+        /// <summary>
+        /// This header represents a field from the account system.
+        /// </summary>
+        Importdaten = 1, 
+
+        /// <summary>
+        /// This header represents a predefined value.
+        /// </summary>
+        Vordefiniert = 2
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Reflection;
+
+namespace AkteImporter.UI.Base
+{
+    public abstract class Controller<TModel> : Controller, IController<TModel> where TModel : class
+    {
+        private TModel _model;
+
+        /// <summary>
+        /// Setting the same reference does nothing. A null model is stored but announces no
+        /// changes.
+        /// </summary>
+        public TModel Model
+        {
+            get => _model;
+            set
+            {
+                if (Model == value) return;
+                // For a new non-null model, a change is announced for every public property of the
+                // concrete controller type, so bound screens refresh everything.
+                var properties = GetType().GetProperties();
+                _model = value;
+                if (_model == null) return;
+                foreach (PropertyInfo prop in properties)
+                {
+                    OnPropertyChanged(prop.Name);
+                }
+            }
+        }
+
+        protected Controller(TModel model)
+        {
+            Model = model;
+        }
+
+        /// <summary>
+        /// Hash code and equality come from the model, so Model must be non-null here.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return Model.GetHashCode();
+        }
+
+        public override bool Equals(object obj)
+        {
+            return Model.Equals(obj);
+        }
+    }
+}
