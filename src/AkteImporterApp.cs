@@ -102,6 +102,7 @@ namespace AkteImporter
         // plugins of the chosen import type. ImportType.NONE is the default.
         _aiApi.SetPluginFilter(filterPlugins);
         _aiEnvironment = new AkteImporterEnvironment(_aiApi);
+        AkteImporterAppCurrentInstance = this;
     }
 
     #endregion
@@ -194,6 +195,7 @@ namespace AkteImporter
         // environment first would make this line throw.
         _aiEnvironment.EnvironmentForm.Dispose();
         _aiEnvironment = null;
+        AkteImporterAppCurrentInstance = null;
     }
 
     #endregion

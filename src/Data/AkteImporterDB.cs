@@ -10,15 +10,11 @@ using AkteImporter.Modules;
 using AkteImporter.IO.Export;
 using AkteImporter.Plugins;
 using AkteImporter.Plugins.Base;
-using AkteImporter.Modules.Result;
 using AkteImporter.Plugins.Base.Enums;
-using AkteImporter.IO.Import.HeaderSupplier;
-using AkteImporter.Plugins.Base.Properties;
 using AkteImporter.IO.Import.ImportFormats;
 using AkteImporter.Data.ImportSystems;
 
 using WAC.Configuration;
-using AkteImporter.IO.Import.FileProcessorService;
 
 namespace AkteImporter.Data
 {

@@ -233,7 +233,7 @@ namespace AkteImporter.Helpers
         /// Prüft ob für jede Selektionsmethode werte zugeordnet sind
         /// und beim nötigen Datenabschnitt von einem Datenfeld gefüllt sind
         /// </summary>
-        public static bool CheckDataDefinedHeaderDefinitions(IExportRecordHeader header)
+        public static bool CheckDataDefinedHeaderDefinitions(this IExportRecordHeader header)
         {
             // A missing header, or one without data-defined definitions, counts as valid.
             if (header == null)
@@ -255,7 +255,7 @@ namespace AkteImporter.Helpers
         /// Returns the descriptions of the invalid definitions, separated by commas, or null if
         /// there are none.
         /// </summary>
-        public static string GetInvalidDataDefinedHeaderDefinitions(IExportRecordHeader header)
+        public static string GetInvalidDataDefinedHeaderDefinitions(this IExportRecordHeader header)
         {
             string result = null;
             if (!header.HasDefinitions())
@@ -275,7 +275,7 @@ namespace AkteImporter.Helpers
         /// Builds the receipt paths for a booking-receipt field and stores them in
         /// header.MtaBelege.BelegListe. Does nothing for other formats or for an empty value.
         /// </summary>
-        public static void GetBuchBelege(IExportRecordHeader header, string value)
+        public static void GetBuchBelege(this IExportRecordHeader header, string value)
         {
             string strTemp = "";
             string[] strBelege;

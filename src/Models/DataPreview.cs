@@ -1,6 +1,5 @@
 using AkteImporter.Data;
 using AkteImporter.Data.Types;
-using AkteImporter.Errors;
 using AkteImporter.Helpers;
 using AkteImporter.IO;
 using AkteImporter.IO.Export;

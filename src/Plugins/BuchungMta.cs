@@ -431,7 +431,7 @@ namespace AkteImporter.Plugins
       }));
 
       //Belege-Gruppe
-      collection.Add(new RecordGroup("Beleg", active:false, maxSelectionOffset:1, fields: new IExportRecordHeader[] {
+      collection.Add(new RecordGroup("Beleg", active:false, fields: new IExportRecordHeader[] {
         new ExportRecordHeader(
           21,
           "Beleg1",

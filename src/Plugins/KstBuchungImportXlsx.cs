@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using AkteImporter.Plugins;
-using AkteImporter.Exceptions;
 using AkteImporter.Helpers;
-using AkteImporter.IO.Formatting;
 using AkteImporter.IO.Import;
 using AkteImporter.Models;
 using AkteImporter.Plugins.Base;
@@ -546,57 +544,57 @@ namespace AkteImporter.Plugins
                 // any header containing that text. "kst"/"kosten" catches most cost headers before
                 // the "rahmen", "kreis", "stelle" and "art" tests are reached.
                 if (hl.Contains("man"))
-                    context.Add(RecordGroups["Mandantennummer"]["Mandant"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Eigenschaften"]["Mandant"] as ExportRecordHeader);
                 else if (hl.Contains("monat"))
-                    context.Add(RecordGroups["Kalendermonat"]["Kalendermonat"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Eigenschaften"]["Kalendermonat"] as ExportRecordHeader);
                 else if (hl.Contains("jahr"))
-                    context.Add(RecordGroups["Kalenderjahr"]["Kalenderjahr"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Eigenschaften"]["Kalenderjahr"] as ExportRecordHeader);
                 else if ((hl.Contains("kst") || hl.Contains("kosten")))
-                    context.Add(RecordGroups["Kostenartenrahmen-Nummer"]["Kostenartenrahmen"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Eigenschaften"]["Kostenartenrahmen"] as ExportRecordHeader);
                 else if (hl.Contains("rahmen") && hl.Contains("herkunft"))
-                    context.Add(RecordGroups["Rahmenherkunft-Nummer"]["Rahmenherkunft"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Eigenschaften"]["Rahmenherkunft"] as ExportRecordHeader);
                 else if (hl.Contains("rahmen") && hl.Contains("erw"))
-                    context.Add(RecordGroups["Kostenartenrahmen-Erweiterung"]["Rahmenerweiterung"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Eigenschaften"]["Rahmenerweiterung"] as ExportRecordHeader);
                 else if (hl.Contains("betrag") && !hl.Contains("€") && !hl.Contains("eur"))
                     context.Add(RecordGroups["Betrag"]["Betrag"] as ExportRecordHeader);
                 else if (hl.Contains("betrag") && hl.Contains("€") && hl.Contains("eur"))
-                    context.Add(RecordGroups["Betrag in €"]["Eurobetrag"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Betrag"]["Eurobetrag"] as ExportRecordHeader);
                 else if (hl.Contains("umbuchung"))
-                    context.Add(RecordGroups["Einseitige/erste/zweite Buchung"]["Umbuchung"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Zusatz"]["Umbuchung"] as ExportRecordHeader);
                 else if (hl.Contains("buchung") && hl.Contains("kreis"))
-                    context.Add(RecordGroups["Buchungskreis"]["Buchungskreis"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Zusatz"]["Buchungskreisnummer"] as ExportRecordHeader);
                 else if (hl.Contains("l") && hl.Contains("menge"))
-                    context.Add(RecordGroups["Leistungsmenge"]["LMenge"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Zusatz"]["LMenge"] as ExportRecordHeader);
                 else if (hl.Contains("v") && hl.Contains("preis"))
-                    context.Add(RecordGroups["Leistungspreis"]["VPreis"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Zusatz"]["VPreis"] as ExportRecordHeader);
                 else if (hl.Contains("arbeiter"))
-                    context.Add(RecordGroups["Mitarbeiternummer"]["Mitarbeiter"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Zusatz"]["Mitarbeiter"] as ExportRecordHeader);
                 else if (hl.Contains("kreis") && (!hl.Contains("emp")))
-                    context.Add(RecordGroups["Kostenkreisnummer"]["ABGKreis"] as ExportRecordHeader);
+                    context.Add(RecordGroups["10it"]["ABGKreis"] as ExportRecordHeader);
                 else if (hl.Contains("stelle") && (!hl.Contains("emp")))
-                    context.Add(RecordGroups["Kostenstelle"]["ABGKostenstelle"] as ExportRecordHeader);
+                    context.Add(RecordGroups["10it"]["ABGKostenstelle"] as ExportRecordHeader);
                 else if (hl.Contains("art") && (!hl.Contains("emp")))
-                    context.Add(RecordGroups["Kostenart"]["ABGKostenart"] as ExportRecordHeader);
+                    context.Add(RecordGroups["10it"]["ABGKostenart"] as ExportRecordHeader);
                 else if (hl.Contains("rahmen") && (!hl.Contains("emp")))
-                    context.Add(RecordGroups["Kostenrahmen"]["ABGKostenrahmen"] as ExportRecordHeader);
+                    context.Add(RecordGroups["10it"]["AbgKostenrahmen"] as ExportRecordHeader);
                 else if (hl.Contains("herkunft"))
                     context.Add(RecordGroups["Herkunft"]["Herkunft"] as ExportRecordHeader);
                 else if ((hl.Contains("bel") && hl.Contains("nummer")) || hl.Contains("nr"))
-                    context.Add(RecordGroups["BelegNummer"]["BelNr"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Beleg"]["BelNr"] as ExportRecordHeader);
                 else if (hl.Contains("datum"))
-                    context.Add(RecordGroups["Belegdatum"]["BelDat"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Beleg"]["BelDat"] as ExportRecordHeader);
                 else if (hl.Contains("bel") && hl.Contains("art"))
-                    context.Add(RecordGroups["BelegArt"]["BelArt"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Beleg"]["BelArt"] as ExportRecordHeader);
                 else if (hl.Contains("text") || hl.Contains("beschreibung"))
-                    context.Add(RecordGroups["BelegText"]["BelText"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Beleg"]["BelText"] as ExportRecordHeader);
                 else if (hl.Contains("emp") && hl.Contains("kreis"))
-                    context.Add(RecordGroups["Empf. Kreis"]["EmpfKreis"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Empfänger"]["EmpfKreis"] as ExportRecordHeader);
                 else if (hl.Contains("emp") && hl.Contains("stelle"))
-                    context.Add(RecordGroups["Empf. Kostenstelle"]["EmpfKostenstelle"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Empfänger"]["EmpfKostenstelle"] as ExportRecordHeader);
                 else if (hl.Contains("emp") && hl.Contains("rahmen"))
-                    context.Add(RecordGroups["Empf. Kostenrahmen"]["EmpfKostenrahmen"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Empfänger"]["EmpfKostenrahmen"] as ExportRecordHeader);
                 else if (hl.Contains("emp") && hl.Contains("art"))
-                    context.Add(RecordGroups["Empf. Kostenart"]["EmpfKostenart"] as ExportRecordHeader);
+                    context.Add(RecordGroups["Empfänger"]["EmpfKostenart"] as ExportRecordHeader);
                 else
                     context.Add(RecordGroups["<Keine Zuordnung>"]["empty"] as ExportRecordHeader);
             }

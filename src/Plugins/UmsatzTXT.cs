@@ -331,7 +331,7 @@ namespace AkteImporter.Plugins
                 else if (key == "ktonr" || key == "kontonummer" || key == "ktonummer" || key == "kontonr" ||
                         key.Contains("ktonr") || key.Contains("kontonummer") || key.Contains("ktonummer") || key.Contains("kontonr"))
                 {
-                    context.Add(this.RecordGroups["Kontonummer"]["KtoNr"] as ExportRecordHeader);
+                    context.Add(this.RecordGroups["Kontonummer/IBAN"]["KtoNr"] as ExportRecordHeader);
                 }
                 else if (key == "auszugsnummer" || key == "auszugsnr" ||
                         key.Contains("auszugsnummer") || key.Contains("auszugsnr"))

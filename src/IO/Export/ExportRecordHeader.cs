@@ -268,31 +268,31 @@ namespace AkteImporter.IO.Export
 			int position
 			, string name
 			, string title
-			, int contentLength
+			, int maxTextLen
 			, HeaderFormat headerFormat = HeaderFormat.AlphaNumeric
 			, HeaderType headerType = HeaderType.Default
 		) : this(position, name, title, headerFormat, headerType)
 		{
-			ContentLength = contentLength;
+			ContentLength = maxTextLen;
 		}
 		public ExportRecordHeader(
 			int position
 			, string name
 			, string title
-			, int contentLength
+			, int maxTextLen
 			, HeaderFormat headerFormat = HeaderFormat.AlphaNumeric
 			, HeaderType headerType = HeaderType.Default
-			, params ExportRecordHeaderDefinition[] definitions
+			, params ExportRecordHeaderDefinition[] dataBasedDefinitions
 		)
-			: this(position, name, title, headerFormat, headerType, definitions)
+			: this(position, name, title, headerFormat, headerType, dataBasedDefinitions)
 		{
-			ContentLength = contentLength;
+			ContentLength = maxTextLen;
 		}
 		public ExportRecordHeader(
 			int position
 			, string name
 			, string title
-			, int contentLength
+			, int maxTextLen
 			, HeaderDatenHerkunft headerDatenQuelle = HeaderDatenHerkunft.Importdaten
 			, HeaderFormat headerFormat = HeaderFormat.AlphaNumeric
 			, HeaderType headerType = HeaderType.Default
@@ -300,7 +300,7 @@ namespace AkteImporter.IO.Export
 		)
 			: this(position, name, title, headerFormat, headerType, definitions)
 		{
-			ContentLength = contentLength;
+			ContentLength = maxTextLen;
 			// The source is narrowed only here and in the constructors below. The
 			// HeaderDatenQuelle property itself accepts any value.
 			HeaderDatenQuelle = HeaderType.HasFlag(HeaderType.PreDefined) ? headerDatenQuelle : HeaderDatenHerkunft.Importdaten;
@@ -309,7 +309,7 @@ namespace AkteImporter.IO.Export
 			int position
 			, string name
 			, string title
-			, int contentLength
+			, int maxTextLen
 			, HeaderDatenHerkunft headerDatenQuelle = HeaderDatenHerkunft.Importdaten
 			, HeaderDatenHerkunft headerDatenHerkunft = HeaderDatenHerkunft.Importdaten
 			, HeaderFormat headerFormat = HeaderFormat.AlphaNumeric
@@ -318,7 +318,7 @@ namespace AkteImporter.IO.Export
 		)
 			: this(position, name, title, headerFormat, headerType, definitions)
 		{
-			ContentLength = contentLength;
+			ContentLength = maxTextLen;
 			HeaderDatenHerkunft = headerDatenHerkunft;
 			HeaderDatenQuelle = HeaderType.HasFlag(HeaderType.PreDefined) ? headerDatenQuelle : HeaderDatenHerkunft.Importdaten;
 		}
@@ -327,7 +327,7 @@ namespace AkteImporter.IO.Export
 			, string name
 			, string title
 			, 
-			int contentLength
+			int maxTextLen
 			, string vordefiniert
 			, HeaderDatenHerkunft headerDatenQuelle = HeaderDatenHerkunft.Importdaten
 			, HeaderDatenHerkunft headerDatenHerkunft = HeaderDatenHerkunft.Importdaten
@@ -337,7 +337,7 @@ namespace AkteImporter.IO.Export
 		)
 			: this(position, name, title, headerFormat, headerType, definitions)
 		{
-			ContentLength = contentLength;
+			ContentLength = maxTextLen;
 			HeaderDatenHerkunft = headerDatenHerkunft;
 			HeaderDatenQuelle = HeaderType.HasFlag(HeaderType.PreDefined) ? headerDatenQuelle : HeaderDatenHerkunft.Importdaten;
 			// Clear the value first, then keep the argument only when the origin is exactly

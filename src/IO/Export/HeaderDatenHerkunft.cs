@@ -10,6 +10,11 @@ namespace AkteImporter.IO.Export
     public enum HeaderDatenHerkunft
     {
         /// <summary>
+        /// No source has been set for this header yet.
+        /// </summary>
+        Default = 0,
+
+        /// <summary>
         /// This header represents a field from the account system.
         /// </summary>
         Importdaten = 1, 
@@ -17,6 +22,12 @@ namespace AkteImporter.IO.Export
         /// <summary>
         /// This header represents a predefined value.
         /// </summary>
-        Vordefiniert = 2
+        Vordefiniert = 2,
+
+        /// <summary>
+        /// The standard source: a field from the account system, the same as Importdaten.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        Standard = Importdaten
     }
 }

@@ -63,14 +63,14 @@ namespace AkteImporter.IO.Export
             GroupHeaders = new List<IExportRecordHeader>();
         }
 
-        public RecordGroup(string groupName, bool isRequired, int requiredCount, params IExportRecordHeader[] headers)
-            : this(groupName, isRequired, HeaderDatenHerkunft.Importdaten, requiredCount, headers)
+        public RecordGroup(string groupName, bool active, int requiredCount, params IExportRecordHeader[] fields)
+            : this(groupName, active, HeaderDatenHerkunft.Importdaten, requiredCount, fields)
         {
             //NOTRHING TO DO HERE!
         }
 
-        public RecordGroup(string groupName, bool isRequired, params IExportRecordHeader[] headers)
-            : this(groupName, isRequired, HeaderDatenHerkunft.Importdaten, 1, headers)
+        public RecordGroup(string groupName, bool active, params IExportRecordHeader[] fields)
+            : this(groupName, active, HeaderDatenHerkunft.Importdaten, 1, fields)
         {
             //NOTRHING TO DO HERE!
         }

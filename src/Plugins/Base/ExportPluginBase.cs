@@ -1,10 +1,8 @@
 using AkteImporter.Data.Types;
 using AkteImporter.Helpers;
-using AkteImporter.Interfaces;
 using AkteImporter.IO.Export;
 using AkteImporter.IO.Import;
 using AkteImporter.Models;
-using AkteImporter.Plugins.Providers;
 using DevExpress.XtraEditors;
 using System;
 using System.Collections;
@@ -63,6 +61,7 @@ namespace AkteImporter.Plugins.Base
             {
                 foreach (var s in importer.GetHeaderLine())
                 {
+                    var matched = false;
                     foreach (var group in RecordGroups)
                     {
                         foreach (var header in group.GroupHeaders)
@@ -70,13 +69,17 @@ namespace AkteImporter.Plugins.Base
                             if (s == header.Name && s.Contains(header.Name))
                             {
                                 context.Add(header as ExportRecordHeader);
+                                matched = true;
                                 // The break only leaves the current group, so same-named headers
                                 // from later groups are added as well.
                                 break;
                             }
                         }
                     }
-                    context.Add(RecordGroups["<Keine Zuordnung>"].GroupHeaders[0] as ExportRecordHeader);
+                    // A column that no header matched gets the placeholder, so the mapping stays
+                    // aligned with the source columns.
+                    if (!matched)
+                        context.Add(RecordGroups["<Keine Zuordnung>"].GroupHeaders[0] as ExportRecordHeader);
                 }
             }
         }
@@ -102,7 +105,7 @@ namespace AkteImporter.Plugins.Base
                 return;
             }
             // A source already set on the header is kept; only Default is replaced.
-            if (header.HeaderDatenQuelle != HeaderDatenQuelle.Default)
+            if (header.HeaderDatenQuelle != HeaderDatenHerkunft.Default)
             {
                 return;
             }

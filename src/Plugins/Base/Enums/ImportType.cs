@@ -6,6 +6,11 @@ namespace AkteImporter.Plugins.Base.Enums
     public enum ImportType
     {
         /// <summary>
+        /// No filter: every import type.
+        /// </summary>
+        NONE = 0,
+
+        /// <summary>
         /// Describes an accounting log.
         /// </summary>
         Buchungen = 1, 

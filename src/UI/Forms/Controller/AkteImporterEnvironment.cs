@@ -1,8 +1,6 @@
 using AkteImporter.Data;
 using AkteImporter.Enums;
-using AkteImporter.IO.Helpers;
 using AkteImporter.Modules;
-using ImportSystemKonfigGUI;
 using System;
 using System.IO;
 using AkteImporter.UI.Forms.Controller;

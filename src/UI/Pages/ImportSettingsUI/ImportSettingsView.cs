@@ -10,7 +10,7 @@ using DevExpress.XtraEditors;
 
 namespace AkteImporter.UI.Pages.ImportSettingsUI
 {
-	public partial class ImportSettingsView : View
+	public partial class ImportSettingsView : UI.Base.View
 	{
 		private ImportSettingsController AktController
 		{

@@ -1,7 +1,6 @@
 using AkteImporter.Data.Types;
 using AkteImporter.IO.Export;
 using AkteImporter.IO.Import;
-using AkteImporter.Language;
 using AkteImporter.Models;
 using AkteImporter.Plugins.Base;
 using AkteImporter.UI.Base;

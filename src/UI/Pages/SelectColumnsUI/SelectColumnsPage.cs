@@ -3,7 +3,7 @@ using AkteImporter.UI.Base;
 
 namespace AkteImporter.UI.Pages.SelectColumnsUI
 {
-    [PageInfo(index: 3, name: "Spalten zuordnen", Description = "Hier ordnen Sie die Felder den Spalten zu")]
+    [PageInfo(pageIndex: 3, caption: "Spalten zuordnen", Description = "Hier ordnen Sie die Felder den Spalten zu")]
     public class SelectColumnsPage : AppPage
     {
         public SelectColumnsPage(AkteImporterDB api) : base(api)

@@ -22,7 +22,7 @@ namespace AkteImporter.UI.Pages.SelectColumnsUI
     /// Wizard page that maps importable fields from a grouped tree onto an ordered list of export
     /// columns and validates predefined values against the export plugin.
     /// </summary>
-    public class SelectColumnsView : View
+    public class SelectColumnsView : UI.Base.View
     {
         private System.ComponentModel.IContainer components;
         private DevExpress.XtraEditors.GroupControl grpBindColumns;
