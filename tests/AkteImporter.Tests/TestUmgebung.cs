@@ -7,7 +7,8 @@ using System.Threading;
 namespace AkteImporter.Tests
 {
     /// <summary>
-    /// A fresh data folder (AKTEIMPORTER_DATA) and the de-DE culture for one test.
+    /// A fresh data folder (AKTEIMPORTER_DATA), database file (AKTEIMPORTER_DB) and the de-DE culture
+    /// for one test.
     /// </summary>
     public sealed class TestUmgebung : IDisposable
     {
@@ -26,6 +27,7 @@ namespace AkteImporter.Tests
             DatenOrdner = Path.Combine(Ordner, "Data");
             Directory.CreateDirectory(DatenOrdner);
             Environment.SetEnvironmentVariable("AKTEIMPORTER_DATA", DatenOrdner);
+            Environment.SetEnvironmentVariable("AKTEIMPORTER_DB", Path.Combine(Ordner, "AkteDb.sqlite"));
         }
 
         /// <summary>
@@ -65,6 +67,7 @@ namespace AkteImporter.Tests
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("AKTEIMPORTER_DATA", null);
+            Environment.SetEnvironmentVariable("AKTEIMPORTER_DB", null);
             try { Directory.Delete(Ordner, true); } catch (IOException) { }
         }
     }

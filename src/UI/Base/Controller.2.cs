@@ -35,16 +35,16 @@ namespace AkteImporter.UI.Base
         }
 
         /// <summary>
-        /// Hash code and equality come from the model, so Model must be non-null here.
+        /// Hash code and equality come from the model; without a model, from the controller itself.
         /// </summary>
         public override int GetHashCode()
         {
-            return Model.GetHashCode();
+            return Model?.GetHashCode() ?? base.GetHashCode();
         }
 
         public override bool Equals(object obj)
         {
-            return Model.Equals(obj);
+            return Model?.Equals(obj) ?? base.Equals(obj);
         }
     }
 }
