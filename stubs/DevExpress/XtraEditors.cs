@@ -1,12 +1,15 @@
 // Stand-in for DevExpress WinForms (DevExpress.XtraEditors): small working replacement on
 // System.Windows.Forms, only the members AkteImporter uses. Each editor derives from the nearest
 // Windows Forms control; EditValue and EditValueChanged are kept in step with the control's value.
+// EditorBinding gives the editors' data bindings the .NET Framework behaviour that Mono's lacks.
 
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -184,11 +187,99 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>
+    /// Makes an editor's data binding to a list (such as a BindingSource) behave as a
+    /// formatting-enabled binding does on .NET Framework: an error while a value is pushed into the
+    /// editor or pulled into the data source is reported through the binding's BindingComplete event
+    /// instead of escaping, and the editor keeps its value; and the value is pushed again when the
+    /// list reports a reset or a change of the current item (a BindingList passes on its items'
+    /// PropertyChanged so). Mono's Binding differs in three ways: its constructors drop
+    /// formattingEnabled, so FormattingEnabled is false and such errors are rethrown (the designer
+    /// writes the bindings with formattingEnabled true, so it is set here); the exception of a data
+    /// source's property getter escapes even with FormattingEnabled; and Mono's list binding manager
+    /// pushes nothing on those list changes. Mono's own pushing is therefore switched off for the
+    /// binding (ControlUpdateMode.Never) and done here; pulling stays Mono's.
+    /// </summary>
+    internal sealed class EditorBinding
+    {
+        private static readonly MethodInfo OnBindingComplete =
+            typeof(Binding).GetMethod("OnBindingComplete", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        private readonly Binding binding;
+        private BindingManagerBase manager;
+
+        private EditorBinding(Control editor, Binding binding)
+        {
+            this.binding = binding;
+            binding.ControlUpdateMode = ControlUpdateMode.Never;
+            binding.FormattingEnabled = true;
+            // Mono finds the binding manager once the editor has a BindingContext, before raising
+            // BindingContextChanged.
+            editor.BindingContextChanged += (sender, e) => Connect();
+            Connect();
+        }
+
+        /// <summary>
+        /// Takes over the bindings to a list that are added to the editor's DataBindings, unless
+        /// their ControlUpdateMode was changed (Mono raises CollectionChanged twice for each Add; the
+        /// second time the mode is already Never).
+        /// </summary>
+        internal static void Attach(Control editor)
+        {
+            editor.DataBindings.CollectionChanged += (sender, e) =>
+            {
+                if (e.Action == CollectionChangeAction.Add && e.Element is Binding binding
+                    && binding.ControlUpdateMode == ControlUpdateMode.OnPropertyChanged
+                    && (binding.DataSource is IList || binding.DataSource is IListSource))
+                {
+                    new EditorBinding(editor, binding);
+                }
+            };
+        }
+
+        private void Connect()
+        {
+            if (manager != null || !(binding.BindingManagerBase is CurrencyManager list))
+            {
+                return;
+            }
+
+            manager = list;
+            list.PositionChanged += (sender, e) => Push();
+            list.CurrentChanged += (sender, e) => Push();
+            list.ListChanged += (sender, e) =>
+            {
+                if (e.ListChangedType == ListChangedType.Reset
+                    || (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex == list.Position))
+                {
+                    Push();
+                }
+            };
+            Push();
+        }
+
+        /// <summary>Shows the current item's value; only an exception of the getter gets to the catch.</summary>
+        private void Push()
+        {
+            try
+            {
+                binding.ReadValue();
+            }
+            catch (Exception exception)
+            {
+                var args = new BindingCompleteEventArgs(binding, BindingCompleteState.Exception,
+                    BindingCompleteContext.ControlUpdate, exception.Message, exception);
+                OnBindingComplete.Invoke(binding, new object[] { args });
+            }
+        }
+    }
+
     public class CheckEdit : CheckBox
     {
         public CheckEdit()
         {
             Properties = new RepositoryItemCheckEdit { OwnerEdit = this };
+            EditorBinding.Attach(this);
         }
 
         public RepositoryItemCheckEdit Properties { get; }
@@ -209,6 +300,7 @@ namespace DevExpress.XtraEditors
         {
             Properties = CreateProperties();
             Properties.OwnerEdit = this;
+            EditorBinding.Attach(this);
         }
 
         public RepositoryItemTextEdit Properties { get; }
@@ -337,6 +429,7 @@ namespace DevExpress.XtraEditors
         {
             Properties = new RepositoryItemSpinEdit { OwnerEdit = this };
             ApplyRange();
+            EditorBinding.Attach(this);
         }
 
         public RepositoryItemSpinEdit Properties { get; }
@@ -383,6 +476,7 @@ namespace DevExpress.XtraEditors
         public ComboBoxEdit()
         {
             Properties = new RepositoryItemComboBox { OwnerEdit = this };
+            EditorBinding.Attach(this);
         }
 
         public RepositoryItemComboBox Properties { get; }

@@ -35,7 +35,8 @@ namespace AkteImporter.UI.Base
         }
 
         /// <summary>
-        /// Hash code and equality come from the model; without a model, from the controller itself.
+        /// Hash code and equality come from the model; without a model, from the controller itself. A
+        /// controller always equals itself.
         /// </summary>
         public override int GetHashCode()
         {
@@ -44,7 +45,7 @@ namespace AkteImporter.UI.Base
 
         public override bool Equals(object obj)
         {
-            return Model?.Equals(obj) ?? base.Equals(obj);
+            return ReferenceEquals(this, obj) || (Model?.Equals(obj) ?? false);
         }
     }
 }
