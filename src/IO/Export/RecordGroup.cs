@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Management.Instrumentation;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
@@ -30,7 +29,7 @@ namespace AkteImporter.IO.Export
                 {
                     // Unlike the collection's name lookup, an unknown name throws instead of
                     // returning null.
-                    throw new InstanceNotFoundException("Es wurde keine Instanz in der Collection gefunden");
+                    throw new KeyNotFoundException("Es wurde keine Instanz in der Collection gefunden");
                 }
                 return header;
             }

@@ -1,0 +1,171 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using AkteImporter.Data;
+using AkteImporter.Plugins.Base.Enums;
+using AkteImporter.UI.Forms;
+using AkteImporter.UI.Forms.Controller;
+using Xunit;
+
+namespace AkteImporter.Tests
+{
+    /// <summary>
+    /// The main window and its pages as AkteImporterApp joins them: AkteImporterDB with the plugin
+    /// filter, then AkteImporterEnvironment.
+    /// </summary>
+    public class OberflaecheTests
+    {
+        private static AkteImporterEnvironment Umgebung(AkteImporterDB db, ImportType filter = ImportType.NONE)
+        {
+            db.SetPluginFilter(filter);
+            return new AkteImporterEnvironment(db);
+        }
+
+        private static T Finde<T>(Control wurzel, string name) where T : Control
+        {
+            return (T)wurzel.Controls.Find(name, true).Single();
+        }
+
+        private static string[] Baum(AkteImporterEnvironment umgebung)
+        {
+            return Finde<TreeView>(umgebung.EnvironmentForm, "treeListImportSystems").Nodes.Cast<TreeNode>()
+                .Select(n => n.Text + "[" + string.Join(",", n.Nodes.Cast<TreeNode>().Select(k => k.Text)) + "]").ToArray();
+        }
+
+        private static void Importsysteme(TestUmgebung umgebung)
+        {
+            umgebung.Importsystem("buchung.xml", "Buchung", "Buchungen", "mta", KonvertierungTests.BuchungHeader, KonvertierungTests.MitUeberschrift);
+            umgebung.Importsystem("umsatz.xml", "UmsatzTXT", "Bankumsätze", "txt", "", KonvertierungTests.MitUeberschrift);
+        }
+
+        [Fact]
+        public void Hauptfenster_ZeigtDiePluginsMitIhrenImportsystemen()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                Importsysteme(umgebung);
+
+                Assert.Equal(new[] { "Buchungen[Test Buchungen]", "Bankumsätze[Test Bankumsätze]" }, Baum(Umgebung(new AkteImporterDB())));
+                Assert.Equal(new[] { "Bankumsätze[Test Bankumsätze]" }, Baum(Umgebung(new AkteImporterDB(), ImportType.UmsatzTXT)));
+            }
+        }
+
+        [Fact]
+        public void Quelldatei_FuelltDieVorschau()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                Importsysteme(umgebung);
+                var db = new AkteImporterDB();
+                var fenster = Umgebung(db).EnvironmentForm;
+
+                db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "buchung.xml"));
+                db.LoadImportFile(umgebung.Datei("buchung.csv", KonvertierungTests.BuchungCsv));
+
+                var vorschau = Finde<DataGridView>(fenster, "grdPreview");
+                Assert.Equal(3, vorschau.Rows.Count);
+                Assert.Equal("Rechnung 4711", vorschau.Rows[0].Cells[4].Value);
+                Assert.EndsWith("\r\nBelegDtm", vorschau.Columns[0].HeaderText);
+            }
+        }
+
+        [Fact]
+        public void AutomatischZuordnen_GibtJederSpalteEinenHeader()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                umgebung.Importsystem("buchung.xml", "Buchung", "Buchungen", "mta", "", KonvertierungTests.MitUeberschrift);
+                umgebung.Importsystem("umsatz.xml", "UmsatzTXT", "Bankumsätze", "txt", "", KonvertierungTests.MitUeberschrift);
+                var db = new AkteImporterDB();
+                var quelle = umgebung.Datei("daten.csv", "BelegDtm;Sonstiges;Betrag;Kontonummer\r\n15.01.2024;x;119,00;1200\r\n");
+
+                db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "buchung.xml"));
+                db.LoadImportFile(quelle);
+                db.CurrentExportPlugin.AutoBindColumns(db.ImportFile, db.CurrentImportSystem.ConvertContext);
+                Assert.Equal(new[] { "BelegDtm", "empty", "Betrag", "empty" },
+                    db.CurrentImportSystem.ConvertContext.ExportHeaders.Select(h => h.Name));
+
+                db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "umsatz.xml"));
+                db.CurrentExportPlugin.AutoBindColumns(db.ImportFile, db.CurrentImportSystem.ConvertContext);
+                Assert.Equal(new[] { "empty", "empty", "Betrag", "KtoNr" },
+                    db.CurrentImportSystem.ConvertContext.ExportHeaders.Select(h => h.Name));
+
+                umgebung.Importsystem("kst.xml", "KostBuchung", "KostBuchung", "xml", "", KonvertierungTests.MitUeberschrift);
+                db = new AkteImporterDB();
+                db.SetPluginFilter(ImportType.KostBuchung);
+                db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "kst.xml"));
+                db.LoadImportFile(umgebung.Datei("kst.csv", "Kreis;Stelle;Datum;Sonstiges\r\n1;4000;15.01.2024;x\r\n"));
+                db.CurrentExportPlugin.AutoBindColumns(db.ImportFile, db.CurrentImportSystem.ConvertContext);
+                Assert.Equal(new[] { "ABGKreis", "ABGKostenstelle", "BelDat", "empty" },
+                    db.CurrentImportSystem.ConvertContext.ExportHeaders.Select(h => h.Name));
+            }
+        }
+
+        [Fact]
+        public void Speichern_SchreibtDasXmlUndBeendetDieAenderungen()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                Importsysteme(umgebung);
+                var db = new AkteImporterDB();
+                var programm = Umgebung(db);
+                db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "buchung.xml"));
+                Assert.False(programm.CurrentImportSystemHasChanges);
+
+                db.CurrentImportSystem.ImportSettings.Separator = ',';
+                Assert.True(programm.CurrentImportSystemHasChanges);
+
+                programm.SaveImportSystems();
+                Assert.False(programm.CurrentImportSystemHasChanges);
+                var gespeichert = new XmlDocument();
+                gespeichert.Load(Path.Combine(umgebung.DatenOrdner, "buchung.xml"));
+                Assert.Equal(((int)',').ToString(), gespeichert.SelectSingleNode("//ImportSettings/Separator").InnerText);
+            }
+        }
+
+        [Fact]
+        public void KostBuchung_XmlHaeltDieWerteDesDialogs()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                umgebung.Importsystem("kst.xml", "KostBuchung", "KostBuchung", "xml",
+                    TestUmgebung.Header(8, "ABGKreis", "Numeric", "Required")
+                    + TestUmgebung.Header(9, "ABGKostenstelle", "Numeric", "Required")
+                    + TestUmgebung.Header(11, "ABGKostenart", "Numeric", "Optional")
+                    + TestUmgebung.Header(14, "BelDat", "Date", "Required")
+                    + TestUmgebung.Header(15, "BelNr", "Numeric", "Required")
+                    + TestUmgebung.Header(13, "Betrag", "Numeric", "Optional"),
+                    KonvertierungTests.MitUeberschrift);
+                var quelle = umgebung.Datei("kst.csv", "Kreis;Stelle;Art;Datum;Nr;Betrag\r\n1;4000;4711;15.01.2024;1001;119\r\n1;4100;4712;16.01.2024;1002;-59,5\r\n");
+                var ziel = Path.Combine(umgebung.Ordner, "Kostbuchungen_000.Xml");
+                var db = new AkteImporterDB();
+                db.SetPluginFilter(ImportType.KostBuchung);
+                db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "kst.xml"));
+                db.LoadImportFile(quelle);
+
+                using (new DialogBeantworter(dialog =>
+                {
+                    Finde<Control>(dialog, "txtBoxMandantNr").Text = "100";
+                    Finde<Control>(dialog, "txtBoxMonat").Text = "01";
+                    Finde<Control>(dialog, "txtBoxJahr").Text = "2024";
+                    Finde<Control>(dialog, "txtBoxKstArtRahNr").Text = "7";
+                    ((Button)dialog.AcceptButton).PerformClick();
+                }))
+                {
+                    Assert.False(db.Convert(ziel).HasError);
+                }
+
+                var xml = new XmlDocument();
+                xml.Load(ziel);
+                Assert.Equal("100", xml.SelectSingleNode("//EIKOSTKBUMETA_MANDANT").InnerText);
+                Assert.Equal("2024", xml.SelectSingleNode("//EIKOSTKBUMETA_KALENDERJAHR").InnerText);
+                Assert.Equal("7", xml.SelectSingleNode("//EIKOSTKBUMETA_KOSTENARTENRAHMEN").InnerText);
+                var buchungen = xml.SelectNodes("//KOSTBUCHUNG");
+                Assert.Equal(2, buchungen.Count);
+                Assert.Equal("7", buchungen[0].SelectSingleNode("KOSTBUCHUNG_ABGKOSTENRAHMEN").InnerText);
+                Assert.Equal("-1", buchungen[1].SelectSingleNode("KOSTBUCHUNG_SHKZ").InnerText);
+            }
+        }
+    }
+}
