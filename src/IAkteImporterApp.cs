@@ -11,7 +11,6 @@ namespace AkteImporter
 
     using DevExpress.LookAndFeel;
     using DevExpress.XtraEditors;
-    using DevExpress.XtraEditors.DXErrorProvider;
 
     /// <summary>
     /// Exposed to COM; the fixed Guid must stay unchanged so registered COM clients keep finding

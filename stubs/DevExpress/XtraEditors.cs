@@ -814,12 +814,3 @@ namespace DevExpress.XtraEditors
         }
     }
 }
-
-namespace DevExpress.XtraEditors.DXErrorProvider
-{
-    /// <summary>Present so that the namespace import in IAkteImporterApp.cs compiles; nothing uses it.</summary>
-    public enum ErrorType
-    {
-        None
-    }
-}
