@@ -50,7 +50,8 @@ namespace AkteImporter.UI.Controls
             // 
             this.grdPreview.AllowUserToAddRows = false;
             this.grdPreview.AllowUserToDeleteRows = false;
-            this.grdPreview.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.grdPreview.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            this.grdPreview.ColumnHeadersHeight = 36;
             this.grdPreview.Dock = DockStyle.Fill;
             this.grdPreview.Name = "grdPreview";
             this.grdPreview.ReadOnly = true;
