@@ -3,9 +3,14 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using AkteImporter.Data;
+using AkteImporter.Data.Types;
+using AkteImporter.IO.Export;
 using AkteImporter.Plugins.Base.Enums;
 using AkteImporter.UI.Forms;
 using AkteImporter.UI.Forms.Controller;
+using AkteImporter.UI.Pages.CustomizeColumnHeaderUI;
+using AkteImporter.UI.Pages.ImportConfigurationUI;
+using AkteImporter.UI.Pages.ImportSettingsUI;
 using Xunit;
 
 namespace AkteImporter.Tests
@@ -165,6 +170,85 @@ namespace AkteImporter.Tests
                 Assert.Equal(2, buchungen.Count);
                 Assert.Equal("7", buchungen[0].SelectSingleNode("KOSTBUCHUNG_ABGKOSTENRAHMEN").InnerText);
                 Assert.Equal("-1", buchungen[1].SelectSingleNode("KOSTBUCHUNG_SHKZ").InnerText);
+            }
+        }
+
+        [Fact]
+        public void Importsysteme_KopierenExportierenImportierenLoeschen()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                Importsysteme(umgebung);
+                var db = new AkteImporterDB();
+                var seite = new ImportConfigurationController(db);
+                seite.SelectImportSystem(db.AvailableImportSystems.First(m => m.Name == "Test Buchungen"));
+                var export = Path.Combine(umgebung.Ordner, "export.xml");
+
+                var kopie = seite.CopyImportSystem(db.CurrentImportSystem, "Kopie", "zum Testen");
+                seite.ExportImportSystem(db.CurrentImportSystem, export);
+                var importiert = seite.ImportImportSystem(export, "Importiert");
+
+                Assert.Equal(Path.Combine(umgebung.DatenOrdner, "ImportSystem_Kopie.xml"), kopie.FileName);
+                Assert.Contains("<Description>zum Testen</Description>", File.ReadAllText(kopie.FileName));
+                Assert.Equal(Path.Combine(umgebung.DatenOrdner, "ImportSystem_Importiert.xml"), importiert.FileName);
+                Assert.Contains("<Name>Test Buchungen</Name>", File.ReadAllText(export));
+
+                seite.DeleteImportSystem(kopie.FileName);
+                Assert.False(File.Exists(kopie.FileName));
+                Assert.Null(db.CurrentImportSystem);
+            }
+        }
+
+        [Fact]
+        public void Importeinstellungen_FolgenDemGeladenenSystem()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                Importsysteme(umgebung);
+                var db = new AkteImporterDB();
+                var seite = new ImportSettingsPage(db);
+                using (var fenster = new Form())
+                {
+                    fenster.Controls.Add(seite.View);
+                    fenster.Show();
+                    var kopfzeile = Finde<CheckBox>(seite.View, "chkFirstLineIsHeader");
+
+                    db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "buchung.xml"));
+                    seite.Refresh();
+                    Assert.True(kopfzeile.Checked);
+                    kopfzeile.Checked = false;
+                    Assert.False(db.CurrentImportSystem.ImportSettings.HasColumnHeader);
+
+                    db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "umsatz.xml"));
+                    seite.Refresh();
+                    Assert.True(kopfzeile.Checked);
+                }
+            }
+        }
+
+        [Fact]
+        public void Definitionen_WerdenImDialogBearbeitet()
+        {
+            using (new TestUmgebung())
+            {
+                var header = new ExportRecordHeader(46, "10itStSchlZuwGKto", "Steuerschlüsselzuordnung", 8,
+                    HeaderFormat.AlphaNumeric, HeaderType.Default,
+                    new ExportRecordHeaderDefinition("Standard Def. StSchl. Gegenkonto", "Def.", false, true));
+                var seite = new CustomizeColumnHeaderController(new ContentObservableCollection { header });
+                Assert.False(seite.IsValid);
+
+                using (new DialogBeantworter(dialog =>
+                {
+                    var tabelle = Finde<DataGridView>(dialog, "grdDefinitions");
+                    tabelle.Rows[0].Cells[2].Value = "9";
+                    ((Button)dialog.AcceptButton).PerformClick();
+                }))
+                {
+                    seite.ShowDefinitionWindow(header);
+                }
+
+                Assert.Equal("9", header.Definitions[0].Value);
+                Assert.True(seite.IsValid);
             }
         }
     }
