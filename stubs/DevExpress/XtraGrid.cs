@@ -116,6 +116,12 @@ namespace DevExpress.XtraGrid
             IList list = List;
             boundList = list as IBindingList;
             (mainView as GridView)?.PrepareColumns(dataSource, list);
+            // The binding context keeps the list's position; after a removal it may lie past the
+            // end, so the manager reads the list again before the grid takes it.
+            if (dataSource != null && BindingContext?[dataSource] is CurrencyManager manager)
+            {
+                manager.Refresh();
+            }
             base.DataSource = dataSource;
             if (boundList != null)
             {

@@ -11,6 +11,7 @@ using AkteImporter.UI.Forms.Controller;
 using AkteImporter.UI.Pages.CustomizeColumnHeaderUI;
 using AkteImporter.UI.Pages.ImportConfigurationUI;
 using AkteImporter.UI.Pages.ImportSettingsUI;
+using AkteImporter.UI.Pages.SelectColumnsUI;
 using Xunit;
 
 namespace AkteImporter.Tests
@@ -249,6 +250,38 @@ namespace AkteImporter.Tests
 
                 Assert.Equal("9", header.Definitions[0].Value);
                 Assert.True(seite.IsValid);
+            }
+        }
+
+        [Fact]
+        public void SpaltenZuordnen_VerschiebenUndEntfernen()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                Importsysteme(umgebung);
+                var db = new AkteImporterDB();
+                var seite = new SelectColumnsPage(db);
+                using (var fenster = new Form())
+                {
+                    fenster.Controls.Add(seite.View);
+                    fenster.Show();
+                    db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "buchung.xml"));
+                    seite.Refresh();
+                    var tabelle = Finde<DataGridView>(seite.View, "grdChoosedFields");
+                    var header = db.CurrentImportSystem.ConvertContext.ExportHeaders;
+
+                    tabelle.CurrentCell = tabelle.Rows[4].Cells[0];
+                    Finde<Button>(seite.View, "btnUp").PerformClick();
+                    Assert.Equal(new[] { "BelegDtm", "Betrag", "Kto", "BuTxt", "GKto" }, header.Select(h => h.Name));
+
+                    tabelle.CurrentCell = tabelle.Rows[4].Cells[0];
+                    Finde<Button>(seite.View, "btnRemove").PerformClick();
+                    Assert.Equal(new[] { "BelegDtm", "Betrag", "Kto", "BuTxt" }, header.Select(h => h.Name));
+                    Assert.Equal(4, tabelle.Rows.Count);
+
+                    Finde<Button>(seite.View, "btnRemoveAll").PerformClick();
+                    Assert.Empty(header);
+                }
             }
         }
     }
