@@ -58,21 +58,30 @@ namespace AkteImporter.Tests
         }
 
         [Fact]
-        public void Quelldatei_FuelltDieVorschau()
+        public void Vorschau_FolgtQuelldateiUndZuordnung()
         {
             using (var umgebung = new TestUmgebung())
             {
                 Importsysteme(umgebung);
                 var db = new AkteImporterDB();
-                var fenster = Umgebung(db).EnvironmentForm;
+                using (var fenster = Umgebung(db).EnvironmentForm)
+                {
+                    db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "buchung.xml"));
+                    db.LoadImportFile(umgebung.Datei("buchung.csv", KonvertierungTests.BuchungCsv));
 
-                db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "buchung.xml"));
-                db.LoadImportFile(umgebung.Datei("buchung.csv", KonvertierungTests.BuchungCsv));
+                    var vorschau = Finde<DataGridView>(fenster, "grdPreview");
+                    Assert.Equal(3, vorschau.Rows.Count);
+                    Assert.Equal("Rechnung 4711", vorschau.Rows[0].Cells[4].Value);
+                    Assert.EndsWith("\r\nBelegDtm", vorschau.Columns[0].HeaderText);
 
-                var vorschau = Finde<DataGridView>(fenster, "grdPreview");
-                Assert.Equal(3, vorschau.Rows.Count);
-                Assert.Equal("Rechnung 4711", vorschau.Rows[0].Cells[4].Value);
-                Assert.EndsWith("\r\nBelegDtm", vorschau.Columns[0].HeaderText);
+                    fenster.Show();
+                    var header = db.CurrentImportSystem.ConvertContext.ExportHeaders;
+                    header.Remove(header[1]);
+                    header.Move(3, 0);
+                    Application.DoEvents();
+                    Assert.Equal(new[] { "BelegDtm\r\nBuTxt", "Betrag\r\nBelegDtm", "Kto\r\nKto", "GKto\r\nGKto", "BuTxt" },
+                        vorschau.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+                }
             }
         }
 

@@ -12,6 +12,7 @@ namespace AkteImporter.UI.Controls
     {
         private DataPreviewController _controller;
         private DataGridView grdPreview;
+        private bool _showPending;
 
         public DataPreviewControl()
         {
@@ -22,11 +23,24 @@ namespace AkteImporter.UI.Controls
         {
             _controller = controller;
             _controller.PropertyChanged += (sender, e) => ShowPreview();
+            // DataPreview rebuilds the same table on every change of the mapping, starting with its
+            // columns, and sets the captions without an event: the table is shown again once the
+            // rebuild has ended.
+            _controller.Preview.Columns.CollectionChanged += (sender, e) => ShowPreviewLater();
             ShowPreview();
+        }
+
+        private void ShowPreviewLater()
+        {
+            if (_showPending || !IsHandleCreated)
+                return;
+            _showPending = true;
+            BeginInvoke(new MethodInvoker(ShowPreview));
         }
 
         private void ShowPreview()
         {
+            _showPending = false;
             DataTable preview = _controller.Preview;
             grdPreview.DataSource = null;
             grdPreview.DataSource = preview;
