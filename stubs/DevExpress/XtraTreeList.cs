@@ -1,7 +1,8 @@
 // Stand-in for DevExpress WinForms (DevExpress.XtraTreeList, .Nodes, .Columns): small working
 // replacement on System.Windows.Forms, only the members AkteImporter uses. TreeList is a TreeView
 // filled unbound with AppendNode; it shows the first node value as the node text and adds a focused
-// node and a (multi-)selection on top of the TreeView's SelectedNode.
+// node (the first node once nodes are added) and a (multi-)selection on top of the TreeView's
+// SelectedNode.
 
 using System;
 using System.Collections;
@@ -236,6 +237,7 @@ namespace DevExpress.XtraTreeList
         private int nextId;
         private TreeListNode focusedNode;
         private bool settingFocus;
+        private int unboundLoad;
 
         public TreeList()
         {
@@ -329,6 +331,7 @@ namespace DevExpress.XtraTreeList
             (parentNode == null ? base.Nodes : parentNode.BaseNodes).Add(node);
             nodesById[node.Id] = node;
             node.ApplyImages();
+            FocusFirstNode();
             return node;
         }
 
@@ -352,12 +355,16 @@ namespace DevExpress.XtraTreeList
 
         public void BeginUnboundLoad()
         {
+            unboundLoad++;
             BeginUpdate();
         }
 
+        /// <summary>Ends the load; the first node takes the focus when none has it.</summary>
         public void EndUnboundLoad()
         {
             EndUpdate();
+            unboundLoad--;
+            FocusFirstNode();
         }
 
         public TreeListHitInfo CalcHitInfo(Point point)
@@ -455,6 +462,15 @@ namespace DevExpress.XtraTreeList
 
             focusedNode = node;
             OnFocusedNodeChanged(new FocusedNodeChangedEventArgs(node));
+        }
+
+        /// <summary>As the tree list does, nodes added to a tree without a focused node focus the first one.</summary>
+        private void FocusFirstNode()
+        {
+            if (unboundLoad == 0 && focusedNode == null && base.Nodes.Count > 0)
+            {
+                FocusedNode = (TreeListNode)base.Nodes[0];
+            }
         }
 
         private IEnumerable<TreeListNode> VisibleNodes()

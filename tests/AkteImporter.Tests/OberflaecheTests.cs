@@ -12,6 +12,9 @@ using AkteImporter.UI.Pages.CustomizeColumnHeaderUI;
 using AkteImporter.UI.Pages.ImportConfigurationUI;
 using AkteImporter.UI.Pages.ImportSettingsUI;
 using AkteImporter.UI.Pages.SelectColumnsUI;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList;
 using Xunit;
 
 namespace AkteImporter.Tests
@@ -54,6 +57,23 @@ namespace AkteImporter.Tests
 
                 Assert.Equal(new[] { "Buchungen[Test Buchungen]", "Bankumsätze[Test Bankumsätze]" }, Baum(Umgebung(new AkteImporterDB())));
                 Assert.Equal(new[] { "Bankumsätze[Test Bankumsätze]" }, Baum(Umgebung(new AkteImporterDB(), ImportType.UmsatzTXT)));
+            }
+        }
+
+        [Fact]
+        public void Verwaltungsmenue_FolgtDemFokussiertenKnoten()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                umgebung.Importsystem("buchung.xml", "Buchung", "Buchungen", "mta", KonvertierungTests.BuchungHeader, KonvertierungTests.MitUeberschrift);
+                var fenster = Umgebung(new AkteImporterDB()).EnvironmentForm;
+                var menue = (DXPopupMenu)Finde<DropDownButton>(fenster, "ddbtnManageImportSystems").DropDownControl;
+                var baum = Finde<TreeList>(fenster, "treeListImportSystems");
+
+                Assert.Equal(new[] { true, false, false, false, false, false, true, false }, menue.Items.Select(i => i.Enabled));
+
+                baum.FocusedNode = baum.Nodes.First().Nodes.Single();
+                Assert.Equal(new[] { true, true, true, true, true, false, true, true }, menue.Items.Select(i => i.Enabled));
             }
         }
 
