@@ -24,7 +24,7 @@ namespace AkteImporter.Tests
         internal const string BuchungCsv =
             "BelegDtm;Betrag;Kto;GKto;BuTxt\r\n"
             + "15.01.2024;119,00;1200;8400;Rechnung 4711\r\n"
-            + "16.01.2024;59,50;1200;8400;Gutschrift 12\r\n"
+            + "16.01.2024;59,50;1200;8400;Gutschrift Bürobedarf\r\n"
             + "20.02.2024;1.000,00;1000;1200;Bareinzahlung\r\n";
 
         [Fact]
@@ -42,7 +42,7 @@ namespace AkteImporter.Tests
                 var ergebnis = db.Convert(ziel);
 
                 Assert.False(ergebnis.HasError, ergebnis.ErrorInfo?.Message);
-                var mta = File.ReadAllText(ziel, Encoding.Default);
+                var mta = File.ReadAllText(ziel, Encoding.GetEncoding(1252));
                 Assert.Equal(2, Regex.Matches(mta, @"\[FibBuchung\]").Count);
                 Assert.Contains("pdtBuchzeitraum=01.01.2024", mta);
                 Assert.Contains("pdtBuchzeitraum=01.02.2024", mta);
@@ -52,6 +52,7 @@ namespace AkteImporter.Tests
                 Assert.Contains("plSkNr_Haben=8400", mta);
                 Assert.Contains("plSkNr_Soll=1200", mta);
                 Assert.Contains("psText=Rechnung 4711", mta);
+                Assert.Contains("psText=Gutschrift Bürobedarf", mta);
                 Assert.Contains("pdtValuta=20.02.2024", mta);
                 Assert.EndsWith("END_OF_FILE", mta.TrimEnd());
             }
