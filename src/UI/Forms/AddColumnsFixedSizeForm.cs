@@ -109,30 +109,6 @@ namespace AkteImporter.UI.Forms
       }
     }
 
-    private void btnUp_Click(object sender, EventArgs e)
-    {
-      int index = SelectedIndex;
-      if (index < 1)
-      {
-        return;
-      }
-
-      columns.Move(index, index - 1);
-      SelectColumn(index - 1);
-    }
-
-    private void btnDown_Click(object sender, EventArgs e)
-    {
-      int index = SelectedIndex;
-      if (index < 0 || index >= columns.Count - 1)
-      {
-        return;
-      }
-
-      columns.Move(index, index + 1);
-      SelectColumn(index + 1);
-    }
-
     #region Code for desiger support (no manual change)
     protected override void Dispose(bool disposing)
     {
@@ -154,8 +130,6 @@ namespace AkteImporter.UI.Forms
       btnAdd = new DevExpress.XtraEditors.SimpleButton();
       btnEdit = new DevExpress.XtraEditors.SimpleButton();
       btnRemove = new DevExpress.XtraEditors.SimpleButton();
-      btnUp = new DevExpress.XtraEditors.SimpleButton();
-      btnDown = new DevExpress.XtraEditors.SimpleButton();
       flpButtons = new System.Windows.Forms.FlowLayoutPanel();
       btnOk = new DevExpress.XtraEditors.SimpleButton();
       btnCancel = new DevExpress.XtraEditors.SimpleButton();
@@ -231,8 +205,6 @@ namespace AkteImporter.UI.Forms
       this.flpEdit.Controls.Add(this.btnAdd);
       this.flpEdit.Controls.Add(this.btnEdit);
       this.flpEdit.Controls.Add(this.btnRemove);
-      this.flpEdit.Controls.Add(this.btnUp);
-      this.flpEdit.Controls.Add(this.btnDown);
       this.flpEdit.Dock = System.Windows.Forms.DockStyle.Fill;
       this.flpEdit.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
       this.flpEdit.Location = new System.Drawing.Point(294, 3);
@@ -266,24 +238,6 @@ namespace AkteImporter.UI.Forms
       this.btnRemove.TabIndex = 2;
       this.btnRemove.Text = "Entfernen";
       this.btnRemove.Click += new System.EventHandler(this.btnRemove_Click);
-      // 
-      // btnUp
-      // 
-      this.btnUp.Location = new System.Drawing.Point(3, 90);
-      this.btnUp.Name = "btnUp";
-      this.btnUp.Size = new System.Drawing.Size(81, 23);
-      this.btnUp.TabIndex = 3;
-      this.btnUp.Text = "Nach oben";
-      this.btnUp.Click += new System.EventHandler(this.btnUp_Click);
-      // 
-      // btnDown
-      // 
-      this.btnDown.Location = new System.Drawing.Point(3, 119);
-      this.btnDown.Name = "btnDown";
-      this.btnDown.Size = new System.Drawing.Size(81, 23);
-      this.btnDown.TabIndex = 4;
-      this.btnDown.Text = "Nach unten";
-      this.btnDown.Click += new System.EventHandler(this.btnDown_Click);
       // 
       // flpButtons
       // 
@@ -350,8 +304,6 @@ namespace AkteImporter.UI.Forms
     private SimpleButton btnAdd;
     private SimpleButton btnEdit;
     private SimpleButton btnRemove;
-    private SimpleButton btnUp;
-    private SimpleButton btnDown;
     private System.Windows.Forms.FlowLayoutPanel flpButtons;
     private SimpleButton btnOk;
     private SimpleButton btnCancel;
