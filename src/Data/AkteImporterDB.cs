@@ -575,8 +575,10 @@ namespace AkteImporter.Data
 
         public ImportSystemMementi(ImportSystem importSystemToManage)
         {
-            // The snapshot keeps the same ID, name and description as the live system.
+            // The snapshot keeps the same ID, DbId, name and description as the live system; Copy
+            // itself gives a DbId of -1.
             this.SavedImportSystemState = importSystemToManage.Copy(importSystemToManage.ID, importSystemToManage.Name, importSystemToManage.Description);
+            this.SavedImportSystemState.DbId = importSystemToManage.DbId;
             // The live instance is held by reference, so edits made through it count as unsaved
             // until Commit is called.
             this.CurrentImportSystemState = importSystemToManage;
@@ -616,6 +618,7 @@ namespace AkteImporter.Data
             CurrentImportSystemState.ImportSettings.DocPath = SavedImportSystemState.ImportSettings.DocPath;
             CurrentImportSystemState.ImportSettings.DocSeparatorSel = SavedImportSystemState.ImportSettings.DocSeparatorSel;
             CurrentImportSystemState.ImportSettings.DocSeparator = SavedImportSystemState.ImportSettings.DocSeparator;
+            CurrentImportSystemState.ImportSettings.ColumnLengths = SavedImportSystemState.ImportSettings.ColumnLengths;
 
             CurrentImportSystemState.ImportSettings.FileExtension = SavedImportSystemState.ImportSettings.FileExtension;
         }
@@ -651,6 +654,7 @@ namespace AkteImporter.Data
             SavedImportSystemState.ImportSettings.DocPath = CurrentImportSystemState.ImportSettings.DocPath;
             SavedImportSystemState.ImportSettings.DocSeparatorSel = CurrentImportSystemState.ImportSettings.DocSeparatorSel;
             SavedImportSystemState.ImportSettings.DocSeparator = CurrentImportSystemState.ImportSettings.DocSeparator;
+            SavedImportSystemState.ImportSettings.ColumnLengths = CurrentImportSystemState.ImportSettings.ColumnLengths;
 
             SavedImportSystemState.ImportSettings.FileExtension = CurrentImportSystemState.ImportSettings.FileExtension;
         }

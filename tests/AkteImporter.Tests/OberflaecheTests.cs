@@ -5,6 +5,7 @@ using System.Xml;
 using AkteImporter.Data;
 using AkteImporter.Data.Types;
 using AkteImporter.IO.Export;
+using AkteImporter.Models;
 using AkteImporter.Plugins.Base.Enums;
 using AkteImporter.UI.Forms;
 using AkteImporter.UI.Forms.Controller;
@@ -156,6 +157,33 @@ namespace AkteImporter.Tests
                 var gespeichert = new XmlDocument();
                 gespeichert.Load(Path.Combine(umgebung.DatenOrdner, "buchung.xml"));
                 Assert.Equal(((int)',').ToString(), gespeichert.SelectSingleNode("//ImportSettings/Separator").InnerText);
+            }
+        }
+
+        [Fact]
+        public void VerwerfenUndSpeichern_UmfassenSpaltenbreitenUndDbId()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                var pfad = umgebung.Importsystem("buchung.xml", "Buchung", "Buchungen", "mta", KonvertierungTests.BuchungHeader,
+                    "<HasSeparator>false</HasSeparator><ColumnLengths><ColumnLengthInfo><ColumnName>BelegDtm</ColumnName>"
+                    + "<ColumnLength>10</ColumnLength></ColumnLengthInfo></ColumnLengths>");
+                File.WriteAllText(pfad, File.ReadAllText(pfad).Replace("<DbId>-1</DbId>", "<DbId>7</DbId>"));
+                var db = new AkteImporterDB();
+                var programm = Umgebung(db);
+                db.LoadImportSystem(pfad);
+
+                db.CurrentImportSystem.ImportSettings.ColumnLengths = new ColumnLengthInfo[0];
+                using (DialogBeantworter.Mit(DialogResult.No))
+                {
+                    Assert.True(new ImportConfigurationController(db).ImportSystemNotSavedWarning());
+                }
+                Assert.Equal(10, db.CurrentImportSystem.ImportSettings.ColumnLengths.Single().ColumnLength);
+                Assert.Equal(7, db.CurrentImportSystem.DbId);
+
+                db.CurrentImportSystem.ImportSettings.ColumnLengths = new ColumnLengthInfo[0];
+                programm.SaveImportSystems();
+                Assert.False(programm.CurrentImportSystemHasChanges);
             }
         }
 
