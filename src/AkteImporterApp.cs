@@ -126,6 +126,10 @@ namespace AkteImporter
 
     public ConvertResult Convert(ImportSystem system, string pathToTxt, string pathToMta)
     {
+        // A system other than the loaded one is loaded first, so the file is read and converted
+        // with its settings, headers and plugin.
+        if (system != null && system != CurrentImportSystem)
+            _aiApi.LoadImportSystem(system);
         // The text file is loaded first, because the conversion works on the most recently loaded
         // import file.
         _aiApi.LoadImportFile(pathToTxt);

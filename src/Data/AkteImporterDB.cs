@@ -231,6 +231,16 @@ namespace AkteImporter.Data
             return CurrentImportSystem;
         }
         /// <summary>
+        /// Loads an import system that is already in memory, as Convert of the API gets it. It has
+        /// no file path here, so it is for converting, not for saving.
+        /// </summary>
+        public ImportSystem LoadImportSystem(ImportSystem system)
+        {
+            ImportSystemInfo = new Tuple<string, ImportSystemMementi>(null, new ImportSystemMementi(system));
+            InitializeImportSystem();
+            return CurrentImportSystem;
+        }
+        /// <summary>
         /// A null ImportSystemInfo makes InitializeImportSystem release the plugin and clear the
         /// preview context instead of loading anything.
         /// </summary>

@@ -110,6 +110,11 @@ namespace AkteImporter.Tests
                     Assert.Same(ergebnis, gemeldet);
                     Assert.Equal(ziel, gemeldet.DestinationFilePath);
                     Assert.True(File.Exists(ziel));
+
+                    var mitKopfzeile = app.CurrentImportSystem;
+                    app.LoadImportSystem(umgebung.Importsystem("ohne.xml", "Buchung", "Buchungen", "mta",
+                        KonvertierungTests.BuchungHeader, "<HasSeparator>true</HasSeparator>"));
+                    Assert.False(app.Convert(mitKopfzeile, quelle, ziel).HasError);
                 }
                 finally
                 {
