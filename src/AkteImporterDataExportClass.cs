@@ -156,11 +156,11 @@ namespace AkteImporter
                 }
             }
 
-            ofd = new OpenFileDialog
+            using (ofd = new OpenFileDialog
             {
                 Title = "Quelldatei auswählen",
                 Multiselect = false
-            };
+            })
             if (ofd.ShowDialog() == DialogResult.OK)
             {
                 // Quelldatei(en) ermittelt

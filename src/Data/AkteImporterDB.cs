@@ -177,27 +177,32 @@ namespace AkteImporter.Data
             }
 
 
-            //Determine plugin type and create appropriat ImportFile Type
-            if (importPlugin is CsvTxtImport)
+            try
             {
-                // ReadLine is drained with ToArray before Dispose runs below; a lazy sequence
-                // would otherwise be read from an already disposed plugin.
-                importFile = new SeperatedImportFile(
-                    (importPlugin as CsvTxtImport).ReadLine().ToArray(),
-                    importSettings);
-                // Only the CSV/TXT path records the source folder. With a system loaded, this also
-                // writes the folder into that system's ImportSettings.
-                importSettings.QuellDatenPfad = Path.GetDirectoryName(pathToFile);
+                //Determine plugin type and create appropriat ImportFile Type
+                if (importPlugin is CsvTxtImport)
+                {
+                    // ReadLine is drained with ToArray before Dispose runs below; a lazy sequence
+                    // would otherwise be read from an already disposed plugin.
+                    importFile = new SeperatedImportFile(
+                        (importPlugin as CsvTxtImport).ReadLine().ToArray(),
+                        importSettings);
+                    // Only the CSV/TXT path records the source folder. With a system loaded, this also
+                    // writes the folder into that system's ImportSettings.
+                    importSettings.QuellDatenPfad = Path.GetDirectoryName(pathToFile);
+                }
+                else if (importPlugin is ExcelXlsImport)
+                {
+                    importFile = new ImportFile(
+                        (importPlugin as ExcelXlsImport).GetRecords().ToArray(),
+                        importSettings);
+                }
             }
-            else if (importPlugin is ExcelXlsImport)
+            finally
             {
-                importFile = new ImportFile(
-                    (importPlugin as ExcelXlsImport).GetRecords().ToArray(),
-                    importSettings);
+                //Free the Import Plugin, also when reading the records throws
+                importPlugin.Dispose();
             }
-
-            //Free the Import Plugin
-            importPlugin.Dispose();
 
             ImportFile = importFile;
             // Subscribers receive no event when the factory returned null, because the method has
@@ -212,11 +217,12 @@ namespace AkteImporter.Data
         public ImportSystem LoadImportSystem(string path)
         {
             // Overwritten before the null check, so a failed load also clears any previously
-            // loaded system.
+            // loaded system, and InitializeImportSystem releases its plugin and preview context.
             ImportSystemInfo = _ImportSystemDB.LoadImportSystem(path);
 
             if (ImportSystemInfo == null)
             {
+                InitializeImportSystem();
                 return null;
             }
             // Creates the export plugin instance first, because CheckExportHeaderSystemPlugin
@@ -307,12 +313,12 @@ namespace AkteImporter.Data
             {
                 return;
             }
-            // The snapshot is committed before writing to disk, so from here on the in-memory
-            // state counts as unchanged.
-            CurrentImportSystemMementi.Commit();
             // Item1 is the file path the system was loaded from, so the save overwrites that same
             // file.
             _ImportSystemDB.SaveImportSystem(ImportSystemInfo.Item1, CurrentImportSystem);
+            // The snapshot is committed only after writing to disk, so a failed write leaves the
+            // changes marked as unsaved.
+            CurrentImportSystemMementi.Commit();
             RefreshImportSystems();
         }
         public void RollBackImportSystem()
