@@ -41,8 +41,8 @@ namespace AkteImporter.Data.Types
             {
                 // Main and sub number together must fit in nine digits. Example: 1234567 with sub
                 // 89 gives 123456789, which is accepted; 10000000 with sub 5 gives 1000000005,
-                // which is rejected.
-                var totalAccountNumber = (accountNumber * 100) + subAccountNumber;
+                // which is rejected. Computed in ulong so a large main number cannot wrap around.
+                var totalAccountNumber = ((ulong)accountNumber * 100) + subAccountNumber;
                 if (totalAccountNumber > MaxAccountNumber)
                 {
                     return false;
