@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace AkteImporter.Helpers
 {
@@ -15,9 +16,9 @@ namespace AkteImporter.Helpers
         {
             if (Key is System.Reflection.Missing)
             {
-                // Without a key, the item gets the next number counted from 1. Example: with 2
-                // items, the new key is 3.
-                Key = (short)(_items.Count + 1);
+                // Without a key, the item gets the number after the highest key, counted from 1.
+                // Example: with keys 2 and 3 (key 1 removed), the new key is 4.
+                Key = (short)(_items.Keys.DefaultIfEmpty().Max() + 1);
             }
 
             // A key that is already present throws ArgumentException.

@@ -55,6 +55,15 @@ namespace AkteImporter.Tests
                 Assert.Matches(@"^\d{8}_\d{6}_daten\.csv$", Path.GetFileName(Directory.GetFiles(Path.Combine(umgebung.Ordner, "archiv")).Single()));
                 var ohneRechte = events.Events.Where(e => !e.StartsWith("gExpAppError(3003")).ToArray();
                 Assert.Equal(new[] { "gExpAppStart()", "gExpAppExportInit()", "gExpAppExportDone()", "gExpAppExit()" }, ohneRechte);
+
+                // The host removes the first file; later files are still collected.
+                umgebung.Datei("daten.csv", KonvertierungTests.BuchungCsv);
+                export.gStart();
+                export.pcolMetaFiles.Remove(ref erste);
+                umgebung.Datei("daten.csv", KonvertierungTests.BuchungCsv);
+                export.gStart();
+                Assert.Equal(new[] { "Buchung_000_2.mta", "Buchung_000_3.mta" },
+                    ((System.Collections.IEnumerable)export.pcolMetaFiles).Cast<string>().Select(Path.GetFileName).OrderBy(n => n));
                 export.gTerminate();
             }
         }
