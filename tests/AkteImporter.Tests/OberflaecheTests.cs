@@ -55,6 +55,9 @@ namespace AkteImporter.Tests
             using (var umgebung = new TestUmgebung())
             {
                 Importsysteme(umgebung);
+                // The version as written in invariant form, as XmlSerializer reads it too.
+                var umsatz = Path.Combine(umgebung.DatenOrdner, "umsatz.xml");
+                File.WriteAllText(umsatz, File.ReadAllText(umsatz).Replace("<PluginVersion>1<", "<PluginVersion>1.0<"));
 
                 Assert.Equal(new[] { "Buchungen[Test Buchungen]", "Bankumsätze[Test Bankumsätze]" }, Baum(Umgebung(new AkteImporterDB())));
                 Assert.Equal(new[] { "Bankumsätze[Test Bankumsätze]" }, Baum(Umgebung(new AkteImporterDB(), ImportType.UmsatzTXT)));

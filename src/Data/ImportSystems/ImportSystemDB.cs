@@ -57,9 +57,9 @@ namespace AkteImporter.Data.ImportSystems
                 double pluginVersion = 0;
                 bool systemIsInDb = false;
                 // FileShare.ReadWrite lets the scan read files another user or process holds open
-                // for writing.
+                // for writing. CloseInput makes the reader close the file when it is disposed.
                 using (XmlReader reader =
-                    XmlReader.Create(new FileStream(file.FullName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    XmlReader.Create(new FileStream(file.FullName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite), new XmlReaderSettings { CloseInput = true }))
                 {
                     XmlDocument doc = new XmlDocument();
                     try
@@ -113,7 +113,8 @@ namespace AkteImporter.Data.ImportSystems
                                             pluginTitle = infoNode.InnerText;
                                             break;
                                         case "PluginVersion":
-                                            pluginVersion = Convert.ToDouble(infoNode.InnerText);
+                                            // Read as XmlSerializer writes it, whatever the culture.
+                                            pluginVersion = XmlConvert.ToDouble(infoNode.InnerText);
                                             break;
                                         case "PluginFilter":
                                             pluginFilter = infoNode.InnerText;
@@ -299,15 +300,17 @@ namespace AkteImporter.Data.ImportSystems
                 importSystem.Name = newName;
             }
 
-           // Name goes straight into the file name; a clash adds a counter, e.g.
+           // The name goes into the file name with characters invalid there (such as path
+           // separators) replaced by '_', so the file stays in DBPath; a clash adds a counter, e.g.
            // ImportSystem_Foo.xml, then ImportSystem_1_Foo.xml, ImportSystem_2_Foo.xml.
-           var path = Path.Combine(this.DBPath, "ImportSystem_" + importSystem.Name + ".xml");
+           var fileName = string.Join("_", (importSystem.Name ?? string.Empty).Split(Path.GetInvalidFileNameChars()));
+           var path = Path.Combine(this.DBPath, "ImportSystem_" + fileName + ".xml");
            var i = 0;
 
             while (File.Exists(path))
             {
                 i += 1;
-                path = Path.Combine(this.DBPath, "ImportSystem_" + i + "_" + importSystem.Name + ".xml");
+                path = Path.Combine(this.DBPath, "ImportSystem_" + i + "_" + fileName + ".xml");
             }
 
             // Metadata is built from the final, collision-free path before saving.
