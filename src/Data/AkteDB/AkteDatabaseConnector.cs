@@ -148,10 +148,11 @@ VALUES(@OrgNr, @Name, @OrgId, 0) ";
                 }
                 catch (SqlException ex)
                 {
-                    // On SqlException the error is shown and rolled back, but the id is still
-                    // returned as if it had been inserted.
+                    // On SqlException the error is shown, rolled back and passed on, so the caller
+                    // never registers an id that was not inserted.
                     System.Windows.Forms.MessageBox.Show(ex.Message);
                     transaction.Rollback("Insert_ImportSystem");
+                    throw;
                 }
             }
 
