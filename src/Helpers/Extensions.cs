@@ -347,6 +347,9 @@ namespace AkteImporter.Helpers
             header.MtaBelege.BelegListe = null;
             foreach (string strBeleg in strBelege)
             {
+                // An empty part, e.g. after a trailing separator, names no receipt.
+                if (strBeleg.Trim() == string.Empty)
+                    continue;
                 MtaBeleg temp = new MtaBeleg();
                 if ((header.BuchBelegPfad == null || header.BuchBelegPfad.ToString() == string.Empty))
                 {
@@ -367,7 +370,7 @@ namespace AkteImporter.Helpers
                     }
                     else
                     {
-                        strTemp = strBeleg.Replace(Path.GetDirectoryName(strBeleg).ToString(), header.BuchBelegPfad);
+                        strTemp = strBeleg.Trim().Replace(Path.GetDirectoryName(strBeleg.Trim()).ToString(), header.BuchBelegPfad);
                     }
                 }
 

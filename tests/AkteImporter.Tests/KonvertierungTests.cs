@@ -59,6 +59,31 @@ namespace AkteImporter.Tests
         }
 
         [Fact]
+        public void BuchungMta_SchreibtDieBelegeDerZeile()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                var belege = Path.Combine(umgebung.Ordner, "Belege");
+                var system = umgebung.Importsystem("buchung.xml", "Buchung", "Buchungen", "mta",
+                    BuchungHeader + TestUmgebung.Header(66, "Buchungsbeleg", "Buchungsbeleg", "Default"),
+                    MitUeberschrift + $"<WithDocs>true</WithDocs><DocPath>{belege}</DocPath><FileExtension>pdf</FileExtension><DocSeparator>{(int)','}</DocSeparator>");
+                var quelle = umgebung.Datei("buchung.csv", "BelegDtm;Betrag;Kto;GKto;BuTxt;Belege\r\n15.01.2024;119,00;1200;8400;Rechnung 4711;R1,R2,\r\n");
+                var ziel = Path.Combine(umgebung.Ordner, "Buchung_000.mta");
+
+                var db = new AkteImporterDB();
+                db.LoadImportSystem(system);
+                db.LoadImportFile(quelle);
+                var ergebnis = db.Convert(ziel);
+
+                Assert.False(ergebnis.HasError, ergebnis.ErrorInfo?.Message);
+                var mta = File.ReadAllText(ziel, Encoding.GetEncoding(1252));
+                Assert.Contains("plAnzDok=2", mta);
+                Assert.Equal(new[] { Path.Combine(belege, "R1.pdf"), Path.Combine(belege, "R2.pdf") },
+                    Regex.Matches(mta, @"psDokPfadName=(.*)\r").Cast<Match>().Select(m => m.Groups[1].Value));
+            }
+        }
+
+        [Fact]
         public void UmsatzTxt_SchreibtFelderAnIhrenPositionen()
         {
             using (var umgebung = new TestUmgebung())
