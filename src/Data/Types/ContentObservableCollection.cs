@@ -100,8 +100,9 @@ namespace AkteImporter.Data.Types
             {
 
                 // If clearing fails, the counts are rebuilt from whatever items remain, so they
-                // still match the collection.
+                // still match the collection, and the error is passed on to the caller.
                 AnzHeaderErmitteln();
+                throw;
             }
 
         }
