@@ -184,8 +184,9 @@ namespace AkteImporter.Modules
                     // nColumns indexes the import columns and advances separately from i, because
                     // predefined headers consume no import column while "empty" headers do.
                     int nColumns = 0;
-                    // Only the first cell read on a line gets the required-field check; after one
-                    // successful CheckCell the flag is false for the rest of the line.
+                    // Marks the first cell read on a line, so that subclasses can reset their
+                    // per-line state; after one successful CheckCell the flag is false for the
+                    // rest of the line.
                     var nextRow = true;
                     for (int i = 0; i < ConvertContext.ExportHeaders.Count; i++)
                     {
@@ -213,8 +214,8 @@ namespace AkteImporter.Modules
                                 try
                                 {
                                     cellValue = CheckCell(columns[nColumns], exportHeader, nextRow);
-                                    // Only reached when CheckCell did not throw, so the
-                                    // required-field check stays active until a cell succeeds.
+                                    // Only reached when CheckCell did not throw, so the flag
+                                    // stays set until a cell succeeds.
                                     nextRow = false;
                                 }
                                 catch (FormatException)
@@ -379,11 +380,11 @@ namespace AkteImporter.Modules
 
         /// <summary>
         /// Virtual so subclasses can replace the cell check; the default runs the required-field
-        /// check when nextRow is set and then the format conversion.
+        /// check on every cell and then the format conversion.
         /// </summary>
         public virtual string CheckCell(string aktCell, IExportRecordHeader header, bool nextRow)
         {
-            return PreParseFormat(aktCell, header, nextRow);
+            return PreParseFormat(aktCell, header, true);
         }
 
         /// <summary>
@@ -553,9 +554,9 @@ namespace AkteImporter.Modules
                     {
                         return format;
                     }
-                    // The parse uses the current culture while the value now has a comma as
-                    // decimal separator, so the result depends on the machine's decimal separator.
-                    if (!double.TryParse(format, out var num))
+                    // The value now has a comma as decimal separator, so it is parsed with de-DE
+                    // whatever the machine's culture.
+                    if (!double.TryParse(format, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.GetCultureInfo("de-DE"), out var num))
                     {
                         throw new FormatException("Kein gültiges numerisches Format!");
                     }
@@ -578,15 +579,16 @@ namespace AkteImporter.Modules
         }
 
         /// <summary>
-        /// Swaps in a placeholder first so the decimal separator cannot be removed when it equals
-        /// the thousands separator, then drops thousands separators and turns the decimal into a
-        /// comma: "1.234,56" with ',' and '.' becomes "1234,56".
+        /// Swaps in a placeholder ('\0', which no text cell holds) first so the decimal separator
+        /// cannot be removed when it equals the thousands separator, then drops thousands
+        /// separators and turns the decimal into a comma: "1.234,56" with ',' and '.' becomes
+        /// "1234,56".
         /// </summary>
         private string FormatNumeric(string format)
         {
             if (ImportFile.ImportFileSettings.DecimalSeparator != null)
             {
-                format = format.Replace(ImportFile.ImportFileSettings.DecimalSeparator.Value, 'a');
+                format = format.Replace(ImportFile.ImportFileSettings.DecimalSeparator.Value, '\0');
             }
 
             if (ImportFile.ImportFileSettings.ThousandsSeparator != null)
@@ -594,7 +596,7 @@ namespace AkteImporter.Modules
                 format = format.Replace(ImportFile.ImportFileSettings.ThousandsSeparator.Value.ToString(), "");
             }
 
-            format = format.Replace('a', ',');
+            format = format.Replace('\0', ',');
             return format;
         }
 

@@ -87,10 +87,10 @@ namespace AkteImporter.Modules
                     if (_belastungGutschrift == null)
                     {
                         preparsed = PreParseFormat(aktCell, header, false);
-                        // Unlike Belastung, a leading Gutschrift of "0" is stored as null; both
-                        // count as empty in the pair check.
-                        if (preparsed == "0") preparsed = null;
+                        // The value is stored before a "0" is cleared to null, because null
+                        // means that neither column of the pair has been read yet.
                         _belastungGutschrift = preparsed;
+                        if (preparsed == "0") preparsed = null;
                     }
                     else
                     {

@@ -1,7 +1,9 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using AkteImporter.Data;
 using Xunit;
 
@@ -84,6 +86,48 @@ namespace AkteImporter.Tests
         }
 
         [Fact]
+        public void BuchungMta_LiestBetraegeUnabhaengigVonKulturUndText()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                var system = umgebung.Importsystem("buchung.xml", "Buchung", "Buchungen", "mta", BuchungHeader, MitUeberschrift);
+                var ziel = Path.Combine(umgebung.Ordner, "englisch.mta");
+                var db = new AkteImporterDB();
+                db.LoadImportSystem(system);
+                db.LoadImportFile(umgebung.Datei("buchung.csv", BuchungCsv));
+                // a machine whose culture has the point as decimal separator
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                var ergebnis = db.Convert(ziel);
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+
+                Assert.False(ergebnis.HasError, ergebnis.ErrorInfo?.Message);
+                var mta = File.ReadAllText(ziel, Encoding.GetEncoding(1252));
+                Assert.Contains("pcBetrag=119.00", mta);
+                Assert.Contains("pcBetrag=1,000.00", mta);
+
+                // an amount with the Soll/Haben flag spelt out
+                var kennzeichen = "<Definitions>"
+                    + "<ExportRecordHeaderDefinition><Description>Kennzeichen für Haben</Description><Condition>Haben</Condition><Value>H</Value><IsTypeable>true</IsTypeable><DefinitionType>Contains</DefinitionType></ExportRecordHeaderDefinition>"
+                    + "<ExportRecordHeaderDefinition><Description>Kennzeichen für Soll</Description><Condition>Soll</Condition><Value>S</Value><IsTypeable>true</IsTypeable><DefinitionType>Contains</DefinitionType></ExportRecordHeaderDefinition>"
+                    + "</Definitions></ExportRecordHeader>";
+                system = umgebung.Importsystem("shkz.xml", "Buchung", "Buchungen", "mta",
+                    BuchungHeader.Replace("<Name>Betrag</Name><Title>Betrag</Title><HeaderFormat>Numeric</HeaderFormat><HeaderType>Required</HeaderType></ExportRecordHeader>",
+                        "<Name>BetragSHKz</Name><Title>BetragSHKz</Title><HeaderFormat>NumericAlphaNumeric</HeaderFormat><HeaderType>Required</HeaderType>" + kennzeichen),
+                    MitUeberschrift);
+                ziel = Path.Combine(umgebung.Ordner, "shkz.mta");
+                db = new AkteImporterDB();
+                db.LoadImportSystem(system);
+                db.LoadImportFile(umgebung.Datei("shkz.csv", "BelegDtm;Betrag;Kto;GKto;BuTxt\r\n15.01.2024;119,00 Haben;1200;8400;Rechnung 4711\r\n"));
+                ergebnis = db.Convert(ziel);
+
+                Assert.False(ergebnis.HasError, ergebnis.ErrorInfo?.Message);
+                mta = File.ReadAllText(ziel, Encoding.GetEncoding(1252));
+                Assert.Contains("pcBetrag=119,00", mta);
+                Assert.Contains("plSkNr_Haben=1200", mta);
+            }
+        }
+
+        [Fact]
         public void UmsatzTxt_SchreibtFelderAnIhrenPositionen()
         {
             using (var umgebung = new TestUmgebung())
@@ -120,6 +164,34 @@ namespace AkteImporter.Tests
                 Assert.Equal("15.01.2024", felder[13]);
                 Assert.Equal("59,5", zeilen[1].Split('\\')[10]);
                 Assert.Equal("1000", zeilen[2].Split('\\')[10]);
+            }
+        }
+
+        [Fact]
+        public void UmsatzTxt_GutschriftUndBelastungOhneWert_GibtFehler()
+        {
+            using (var umgebung = new TestUmgebung())
+            {
+                var header = TestUmgebung.Header(1, "KtoNr", "AlphaNumeric", "Required PreDefined", "Importdaten Vordefiniert")
+                             + TestUmgebung.Header(3, "Valuta", "Date", "Required")
+                             + TestUmgebung.Header(13, "BuTag", "Date", "Required")
+                             + TestUmgebung.Header(10, "Gutschrift", "Numeric", "Required")
+                             + TestUmgebung.Header(10, "Belastung", "Numeric", "Required");
+                var system = umgebung.Importsystem("umsatz.xml", "UmsatzTXT", "Bankumsätze", "txt", header, MitUeberschrift);
+                var quelle = umgebung.Datei("umsatz.csv",
+                    "KtoNr;Valuta;BuTag;Gutschrift;Belastung\r\n"
+                    + "0123456789;15.01.2024;15.01.2024;0;119,00\r\n"
+                    + "0123456789;16.01.2024;16.01.2024;0;0\r\n");
+                var ziel = Path.Combine(umgebung.Ordner, "umsatz.txt");
+
+                var db = new AkteImporterDB();
+                db.LoadImportSystem(system);
+                db.LoadImportFile(quelle);
+                var ergebnis = db.Convert(ziel);
+
+                Assert.True(ergebnis.HasError);
+                Assert.Contains("Fehlende Werte in den Spalten Gutschrift und Belastung", ergebnis.ErrorInfo.Message);
+                Assert.False(File.Exists(ziel));
             }
         }
 

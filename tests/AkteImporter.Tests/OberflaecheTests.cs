@@ -220,6 +220,13 @@ namespace AkteImporter.Tests
                 }))
                 {
                     Assert.False(db.Convert(ziel).HasError);
+
+                    // a required field after the first one left empty
+                    db.LoadImportFile(umgebung.Datei("ohneNr.csv", "Kreis;Stelle;Art;Datum;Nr;Betrag\r\n1;4000;4711;15.01.2024;;119\r\n"));
+                    var fehler = db.Convert(Path.Combine(umgebung.Ordner, "ohneNr.xml"));
+                    Assert.True(fehler.HasError);
+                    Assert.Contains("Pflichtfeld BelNr", fehler.ErrorInfo.Message);
+                    Assert.False(File.Exists(Path.Combine(umgebung.Ordner, "ohneNr.xml")));
                 }
 
                 var xml = new XmlDocument();
