@@ -21,8 +21,7 @@ namespace AkteImporter.Models
             this.DefaultFileName = system.Name + "_" + system.PluginInfo.PluginName +
                         "." + system.PluginInfo.PluginExtension;
             this.AkteTitle = system.Name;
-            // The text after the pipe is only a space, so the filter carries no file pattern.
-            this.FileFilter = "Excel-Dateien (.xlsx, .xls, .csv, .txt)| ";
+            this.FileFilter = "Excel-Dateien (.xlsx, .xls, .csv, .txt)|*.xlsx;*.xls;*.csv;*.txt";
             // Left empty so the default file is searched for beside the exe under DefaultFileName.
             this.DefaultFilePath = "";
         }

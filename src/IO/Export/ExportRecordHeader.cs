@@ -449,7 +449,7 @@ namespace AkteImporter.IO.Export
 		}
 		#endregion
 		#region INotifyPropertyChanged implementation
-		public event PropertyChangedEventHandler PropertyChanged;
+		[field: NonSerialized] public event PropertyChangedEventHandler PropertyChanged;
 
 		[NotifyPropertyChangedInvocator]
 		protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
@@ -460,12 +460,13 @@ namespace AkteImporter.IO.Export
 
 		public bool CompareDefinitions(ExportRecordHeader header)
 		{
+			// Lists of different length are never equal.
+			if (Definitions.Count != header.Definitions.Count)
+				return false;
 			var i = 0;
 			foreach (var definition in Definitions)
 			{
-				// Definitions are matched by position and compare only type and value. If the
-				// other list is shorter, the indexer throws ArgumentOutOfRangeException. Extra
-				// entries in the other list are ignored.
+				// Definitions are matched by position and compare only type and value.
 				var headerDefinition = header.Definitions[i];
 				if (definition.DefinitionType != headerDefinition.DefinitionType
 					|| definition.Value != headerDefinition.Value)

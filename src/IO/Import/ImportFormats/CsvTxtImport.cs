@@ -20,8 +20,9 @@ namespace AkteImporter.IO.Import.ImportFormats
 
         public IEnumerable<string> ReadLine()
         {
-            // Dropping buffered data keeps the reader in step with the stream after the seek back
-            // to the start at the end of a previous pass.
+            // Every pass starts at the beginning of the file, also after a pass stopped early;
+            // dropping buffered data keeps the reader in step with the stream after the seek.
+            _streamReader.BaseStream.Seek(0, SeekOrigin.Begin);
             _streamReader.DiscardBufferedData();
 
             String line;
@@ -30,9 +31,6 @@ namespace AkteImporter.IO.Import.ImportFormats
                 _streamReader.BaseStream.Flush();
                 yield return line;
             }
-            // Rewinding only runs when a caller enumerates to the end; a pass stopped early leaves
-            // the position where it stopped.
-            _streamReader.BaseStream.Seek(0, SeekOrigin.Begin);
         }
 
         public sealed override void Dispose()
