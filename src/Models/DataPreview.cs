@@ -98,7 +98,7 @@ public class DataPreview
 	public void Clear()
 	{
 		_importer = null;
-		_convertContext = null;
+		SetConvertContext(null);
 		ClearPreview();
 	}
 
@@ -199,15 +199,15 @@ public class DataPreview
 				{
 					// Only captions change here. Column names stay "Spalte n" so
 					// FillColumnsPreview can find them by name.
-					if(columnNames.Count() <= Preview.Columns.Count)
+					if(i < Preview.Columns.Count)
 					{
 						Preview.Columns[i].Caption = columnNames[i];
 					}
 					else
 					{
-						// With more header names than columns, every name becomes a new column.
-						// While the name clashes, the running count is appended: if "Konto" and
-						// "Konto1" are taken, the result is "Konto12".
+						// Each name beyond the data columns becomes a new column. While the
+						// name clashes, the running count is appended: if "Konto" and "Konto1"
+						// are taken, the result is "Konto12".
 						string columnName = columnNames[i];
 						int count = 0;
 						while(Preview.ContainsColumnName(columnName))
@@ -362,10 +362,10 @@ public class DataPreview
 				exportRecordHeader.ClearDataDefinedDefinitions(false);
 				foreach(ImportFileLine decodedLine in decodedLines)
 				{
-					// A line with fewer than i + 1 fields ends the scan for this header; later
-					// lines are not read.
+					// A line with fewer than i + 1 fields is skipped for this header; later
+					// lines are still read.
 					if(i >= decodedLine.LineResult.Length)
-						break;
+						continue;
 					string colContent = decodedLine.LineResult[i];
 					if(!String.IsNullOrEmpty(colContent))
 					{

@@ -399,13 +399,14 @@ namespace AkteImporter.Models
         }
 
         /// <summary>
-        /// Members not listed here, such as AlternativeYear, keep the constructor defaults.
+        /// Members not listed here keep the constructor defaults.
         /// </summary>
         public ImportSettings Copy()
         {
             return new ImportSettings
             {
                 DateFormat = this.DateFormat,
+                AlternativeYear = this.AlternativeYear,
                 DecimalSeparator = this.DecimalSeparator,
                 HasColumnHeader = this.HasColumnHeader,
                 HasSeparator = this.HasSeparator,

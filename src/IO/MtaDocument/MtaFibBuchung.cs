@@ -241,9 +241,9 @@ namespace AkteImporter.IO.MtaDocument
 
             foreach (MtaBuchungssatz gs in this.Buchungssaetze)
             {
-                // Positions are relative to this block's own text, not to the whole document;
-                // StartPosition of this block must be added for an absolute offset.
-                gs.StartPosition = Ret.Length;
+                // Positions are offsets into the whole document, as in the CollectionChanged
+                // handler, so this block's StartPosition is added.
+                gs.StartPosition = this.StartPosition + Ret.Length;
                 Ret += gs.GetData();
             }
             

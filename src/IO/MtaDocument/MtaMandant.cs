@@ -208,7 +208,7 @@ namespace AkteImporter.IO.MtaDocument
 
         /// <summary>
         /// Builds the section as text and stores its length in BlockLength. Each booking's
-        /// StartPosition is set to its offset within this section, not within the whole file.
+        /// StartPosition is set to its offset within the whole file.
         /// </summary>
         public string GetData()
         {
@@ -251,7 +251,7 @@ namespace AkteImporter.IO.MtaDocument
 
             foreach (MtaFibBuchung fibBuchung in FibBuchungs)
             {
-                fibBuchung.StartPosition = result.Length;
+                fibBuchung.StartPosition = StartPosition + result.Length;
                 result += fibBuchung.GetData();
             }
 
