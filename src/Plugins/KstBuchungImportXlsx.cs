@@ -557,7 +557,7 @@ namespace AkteImporter.Plugins
                     context.Add(RecordGroups["Eigenschaften"]["Rahmenerweiterung"] as ExportRecordHeader);
                 else if (hl.Contains("betrag") && !hl.Contains("€") && !hl.Contains("eur"))
                     context.Add(RecordGroups["Betrag"]["Betrag"] as ExportRecordHeader);
-                else if (hl.Contains("betrag") && hl.Contains("€") && hl.Contains("eur"))
+                else if (hl.Contains("betrag") && (hl.Contains("€") || hl.Contains("eur")))
                     context.Add(RecordGroups["Betrag"]["Eurobetrag"] as ExportRecordHeader);
                 else if (hl.Contains("umbuchung"))
                     context.Add(RecordGroups["Zusatz"]["Umbuchung"] as ExportRecordHeader);

@@ -134,9 +134,9 @@ namespace AkteImporter.Tests
                 db = new AkteImporterDB();
                 db.SetPluginFilter(ImportType.KostBuchung);
                 db.LoadImportSystem(Path.Combine(umgebung.DatenOrdner, "kst.xml"));
-                db.LoadImportFile(umgebung.Datei("kst.csv", "Kreis;Stelle;Datum;Sonstiges\r\n1;4000;15.01.2024;x\r\n"));
+                db.LoadImportFile(umgebung.Datei("kst.csv", "Kreis;Stelle;Datum;Sonstiges;Betrag in €\r\n1;4000;15.01.2024;x;119\r\n"));
                 db.CurrentExportPlugin.AutoBindColumns(db.ImportFile, db.CurrentImportSystem.ConvertContext);
-                Assert.Equal(new[] { "ABGKreis", "ABGKostenstelle", "BelDat", "empty" },
+                Assert.Equal(new[] { "ABGKreis", "ABGKostenstelle", "BelDat", "empty", "Eurobetrag" },
                     db.CurrentImportSystem.ConvertContext.ExportHeaders.Select(h => h.Name));
             }
         }
