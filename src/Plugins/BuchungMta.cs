@@ -1272,15 +1272,15 @@ namespace AkteImporter.Plugins
 
         if (line.Contains("Menge1"))
         {
-          menge1 = Convert.ToDecimal(line["Menge1"].Value, CultureInfo.InvariantCulture);
+          menge1 = Convert.ToDecimal(line["Menge1"].Value, CultureInfo.GetCultureInfo("de-DE"));
         }
         if (line.Contains("Menge2"))
         {
-          menge2 = Convert.ToDecimal(line["Menge2"].Value, CultureInfo.InvariantCulture);
+          menge2 = Convert.ToDecimal(line["Menge2"].Value, CultureInfo.GetCultureInfo("de-DE"));
         }
         if (line.Contains("Menge3"))
         {
-          menge3 = Convert.ToDecimal(line["Menge3"].Value, CultureInfo.InvariantCulture);
+          menge3 = Convert.ToDecimal(line["Menge3"].Value, CultureInfo.GetCultureInfo("de-DE"));
         }
 
         // The Nks variants are read after the plain quantities and replace them, divided by 100:

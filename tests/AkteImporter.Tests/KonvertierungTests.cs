@@ -34,8 +34,9 @@ namespace AkteImporter.Tests
         {
             using (var umgebung = new TestUmgebung())
             {
-                var system = umgebung.Importsystem("buchung.xml", "Buchung", "Buchungen", "mta", BuchungHeader, MitUeberschrift);
-                var quelle = umgebung.Datei("buchung.csv", BuchungCsv);
+                var system = umgebung.Importsystem("buchung.xml", "Buchung", "Buchungen", "mta",
+                    BuchungHeader + TestUmgebung.Header(27, "Menge1", "Numeric", "Default"), MitUeberschrift);
+                var quelle = umgebung.Datei("buchung.csv", BuchungCsv.Replace("\r\n", ";2,5\r\n").Replace("BuTxt;2,5", "BuTxt;Menge"));
                 var ziel = Path.Combine(umgebung.Ordner, "Buchung_000.mta");
 
                 var db = new AkteImporterDB();
@@ -56,6 +57,7 @@ namespace AkteImporter.Tests
                 Assert.Contains("psText=Rechnung 4711", mta);
                 Assert.Contains("psText=Gutschrift Bürobedarf", mta);
                 Assert.Contains("pdtValuta=20.02.2024", mta);
+                Assert.Contains("pcMenge1=2,5", mta);
                 Assert.EndsWith("END_OF_FILE", mta.TrimEnd());
             }
         }
