@@ -1488,7 +1488,7 @@ namespace AkteImporter.Plugins
 
         if (line.Contains("SktoBetrag"))
         {
-          skontoBetrag = Convert.ToDecimal(line["SktoBetrag"].Value);
+          skontoBetrag = Convert.ToDecimal(line["SktoBetrag"].Value, CultureInfo.GetCultureInfo("de-DE"));
           // With a nonzero Skonto amount and no Skonto tax key, key 2 is used.
           if (steuerschluesselNrSkonto == 0 && skontoBetrag != 0)
           {
@@ -1499,7 +1499,7 @@ namespace AkteImporter.Plugins
         // The cent field is read after "SktoBetrag" and replaces it: "150" gives 1.50.
         if (line.Contains("SktoBetragCents"))
         {
-          skontoBetrag = Convert.ToDecimal(line["SktoBetragCents"].Value) / 100;
+          skontoBetrag = Convert.ToDecimal(line["SktoBetragCents"].Value, CultureInfo.GetCultureInfo("de-DE")) / 100;
           if (steuerschluesselNrSkonto == 0 && skontoBetrag != 0)
           {
             //10it-Steuerschlüssel auf 2 setzen wenn der Wert leer ist und ein SKontobetrag da ist
