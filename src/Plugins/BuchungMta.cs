@@ -2169,7 +2169,7 @@ namespace AkteImporter.Plugins
     /// <param name="disposing"><c>true</c> to release both managed and unmanaged resources; <c>false</c> to release only unmanaged resources.</param>
     protected override void Dispose(bool disposing)
     {
-      Dispose();
+      base.Dispose(disposing);
     }
   }
 }

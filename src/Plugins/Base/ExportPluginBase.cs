@@ -220,9 +220,13 @@ namespace AkteImporter.Plugins.Base
         /// <returns></returns>
         public abstract FehlerMeldungen IsValidExportRecordHeader(ExportRecordHeader header);
         /// <summary>
-        /// Hook for derived plugins to release their own resources; the base holds none.
+        /// Hook for derived plugins to release their own resources; the base deletes the temporary
+        /// output file unless SaveFile has moved it away.
         /// </summary>
-        protected virtual void Dispose(bool disposing) { }
+        protected virtual void Dispose(bool disposing)
+        {
+            if (File.Exists(FilePath)) { File.Delete(FilePath); }
+        }
         #region IDisposable Members
         public void Dispose()
         {
