@@ -351,15 +351,21 @@ namespace AkteImporter.Plugins
                         key.Contains("verwendungszweck") || key.Contains("vwzweck") || key.Contains("vwzwck"))
                 {
                     // Each purpose column takes the next unused purpose line, 1 to 14. Once all 14
-                    // are taken, no header is added for that column.
+                    // are taken, the column gets the "<Keine Zuordnung>" placeholder.
+                    var zugeordnet = false;
                     foreach (IExportRecordHeader groupHeader in this.RecordGroups["Verwendungszweck"].GroupHeaders)
                     {
                         if (!context.ExportHeaders.Contains(groupHeader))
                         {
                             context.Add(groupHeader as ExportRecordHeader);
+                            zugeordnet = true;
                             // nur den ersten Treffer nehmen
                             break;
                         }
+                    }
+                    if (!zugeordnet)
+                    {
+                        context.Add(this.RecordGroups["<Keine Zuordnung>"]["empty"] as ExportRecordHeader);
                     }
                 }
                 else if (key == "buchungstext" || key == "butext" ||
