@@ -67,9 +67,9 @@ namespace AkteImporter.Plugins
             get
             {
                 string dfltFileName = string.Empty;
-                // Removes the date and time separators of the current culture's short formats,
-                // e.g. "dd.MM.yyyy" gives eight digits and "HH:mm" gives four.
-                dfltFileName = $"BA_Mutli_Banking_{DateTime.Now.ToShortDateString().Replace(".", "")}_{DateTime.Now.ToShortTimeString().Replace(":", "")}.txt";                  
+                // Date and time without separators in any culture: eight digits "ddMMyyyy" and four
+                // "HHmm".
+                dfltFileName = $"BA_Mutli_Banking_{DateTime.Now.ToString("ddMMyyyy")}_{DateTime.Now.ToString("HHmm")}.txt";                  
 
                 return dfltFileName;
             }
@@ -159,7 +159,7 @@ namespace AkteImporter.Plugins
         public override void WriteLines(IEnumerable<ConvertedRecordDataRow> rows)
         {
             // FileMode.Create replaces any existing file at FilePath.
-            var sw = new StreamWriter(new FileStream(this.FilePath, FileMode.Create,
+            using var sw = new StreamWriter(new FileStream(this.FilePath, FileMode.Create,
                 FileAccess.Write), this.ExportWriteEncoding);
 
             foreach (var row in rows)
