@@ -40,7 +40,7 @@ namespace AkteImporter.Plugins
             // def. Stammdaten für Kopfzeile holen
             bool blnCanceled = false;
             string[] sKopfDaten = { "Mandant", "Kalendermonat", "Kalenderjahr", "Kostenartenrahmen", "RahmenHerkunft",  "Rahmenerweiterung", "Herkunft", "Umbuchung" };
-            KstImportXlsxDialog kstDialog = new KstImportXlsxDialog();
+            using KstImportXlsxDialog kstDialog = new KstImportXlsxDialog();
             bool hasquarterData = false;
             string sMonth = DateTime.Now.ToString("MM");
             string sYear = DateTime.Now.ToString("yyyy");
