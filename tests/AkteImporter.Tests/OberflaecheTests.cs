@@ -346,6 +346,13 @@ namespace AkteImporter.Tests
                     Assert.Equal(new[] { "BelegDtm", "Betrag", "Kto", "BuTxt" }, header.Select(h => h.Name));
                     Assert.Equal(4, tabelle.Rows.Count);
 
+                    tabelle.CurrentCell = tabelle.Rows[2].Cells["grdPreDefined"];
+                    tabelle.BeginEdit(true);
+                    tabelle.EditingControl.Text = "ABC";
+                    Assert.False(tabelle.EndEdit());
+                    tabelle.CancelEdit();
+                    Assert.Equal(HeaderDatenHerkunft.Importdaten, header[2].HeaderDatenHerkunft);
+
                     Finde<Button>(seite.View, "btnRemoveAll").PerformClick();
                     Assert.Empty(header);
                 }

@@ -863,10 +863,10 @@ namespace AkteImporter.UI.Pages.SelectColumnsUI
             }
 
             e.ErrorText = e.Valid ? "" : errorText;
-            exportRecordHeader.HeaderDatenHerkunft = newExRecHeader.HeaderDatenHerkunft;
 
             if (e.Valid)
             {
+                exportRecordHeader.HeaderDatenHerkunft = newExRecHeader.HeaderDatenHerkunft;
                 // The grid commits the value as held by the copy that passed validation.
                 e.Value = newExRecHeader.VordefinierterWert;
             }
