@@ -242,13 +242,17 @@ namespace AkteImporter.Tests
         }
 
         [Fact]
-        public void Importsysteme_KopierenExportierenImportierenLoeschen()
+        public void Importsysteme_AnlegenKopierenExportierenImportierenLoeschen()
         {
             using (var umgebung = new TestUmgebung())
             {
                 Importsysteme(umgebung);
                 var db = new AkteImporterDB();
                 var seite = new ImportConfigurationController(db);
+                seite.ImportPath = umgebung.Datei("komma.csv", "BelegDtm,Betrag\r\n15.01.2024,119\r\n");
+                seite.CreateImportSystem("Neu", db.AvailableExportPlugins.First(p => p.PluginName == "Buchung"));
+                Assert.Equal(',', db.CurrentImportSystem.ImportSettings.Separator);
+
                 seite.SelectImportSystem(db.AvailableImportSystems.First(m => m.Name == "Test Buchungen"));
                 var export = Path.Combine(umgebung.Ordner, "export.xml");
 

@@ -126,9 +126,10 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI {
 			if (_api.ImportFile != null)
 				settings = _api.ImportFile.ImportFileSettings;
 			else {
-				// ImportFile is null on this branch, so the type test is always true and the
-				// settings are always created blank.
-				if (string.IsNullOrEmpty(ImportPath) || !(ImportFile is SeperatedImportFile))
+				// As in LoadImportFile, an existing source that is not an Excel file is
+				// auto-configured from its path; otherwise the settings are created blank.
+				if (string.IsNullOrEmpty(ImportPath) || !File.Exists(ImportPath)
+				    || new[] { ".xls", ".xlsx" }.Contains(Path.GetExtension(ImportPath).ToLower()))
 					settings = ImportSettings.CreateImportSettings();
 				else
 					settings = ImportSettings.CreateAndAutoConfigureImportSettings(ImportPath);
