@@ -413,6 +413,7 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
                 new AddImportSystemToDbForm(new ImportSystemDbInfoController( importSystemDbInfo),_Controller);
 
             DialogResult dres = addImportSystemToDbForm.ShowDialog();
+            addImportSystemToDbForm.Dispose();
 
             if (dres == DialogResult.OK)
             {
@@ -466,19 +467,21 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
                 {
                     _Controller.DeleteImportSystem( importSystemMetaData.FileName );
 
-                    var renameForm = new RenameImportedImportSystemDialog( GetImportSystemNames() );
-                    renameForm.SetOldName( importSystemMetaData.Name );
+                    using ( var renameForm = new RenameImportedImportSystemDialog( GetImportSystemNames() ) )
+                    {
+                        renameForm.SetOldName( importSystemMetaData.Name );
 
-                    if ( renameForm.ShowDialog() == DialogResult.OK )
-                    {
-                        // Re-imports under the chosen name and then points the dialog's file name
-                        // at the newly written file.
-                        importSystemMetaData = _Controller.ImportImportSystem( fileDialog.FileName, renameForm.ImportSystemNewName );
-                        fileDialog.FileName = importSystemMetaData.FileName;
-                    }
-                    else
-                    {
-                        return;
+                        if ( renameForm.ShowDialog() == DialogResult.OK )
+                        {
+                            // Re-imports under the chosen name and then points the dialog's file
+                            // name at the newly written file.
+                            importSystemMetaData = _Controller.ImportImportSystem( fileDialog.FileName, renameForm.ImportSystemNewName );
+                            fileDialog.FileName = importSystemMetaData.FileName;
+                        }
+                        else
+                        {
+                            return;
+                        }
                     }
                 }
 
@@ -638,6 +641,7 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
             ImportFilePreview preview = new AkteImporter.UI.Forms.ImportFilePreview( _Controller.ImportPath );
 
             preview.ShowDialog();
+            preview.Dispose();
         }
 
         /// <summary>
