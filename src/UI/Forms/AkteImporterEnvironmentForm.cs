@@ -51,17 +51,19 @@ namespace AkteImporter.UI.Forms
         // dialog returns here without converting.
         if (!_Environment.UsePreDefinedExportPath)
         {
-          SaveFileDialog saveDialog = new SaveFileDialog();
-          saveDialog.Filter = this._Environment.GetExportPluginFilter();
-          saveDialog.FileName = this._Environment.GetDefaultFileName();
-          saveDialog.DefaultExt = this._Environment.GetPluginExtension();
-          saveDialog.AddExtension = true;
-          if (saveDialog.ShowDialog() != DialogResult.OK)
+          using (SaveFileDialog saveDialog = new SaveFileDialog())
           {
-            return;
+            saveDialog.Filter = this._Environment.GetExportPluginFilter();
+            saveDialog.FileName = this._Environment.GetDefaultFileName();
+            saveDialog.DefaultExt = this._Environment.GetPluginExtension();
+            saveDialog.AddExtension = true;
+            if (saveDialog.ShowDialog() != DialogResult.OK)
+            {
+              return;
+            }
+            string exportPath = saveDialog.FileName;
+            result = _Environment.Convert(exportPath);
           }
-          string exportPath = saveDialog.FileName;
-          result = _Environment.Convert(exportPath);
         }
         else
         {
@@ -77,13 +79,13 @@ namespace AkteImporter.UI.Forms
           // 1.
           if (result.ErrorInfo.Line > 0)
           {
-            errorMsg = string.Format(result.ErrorInfo.Message + "\r\nWert: \"{0}\"\r\nZeile: {1}\r\nSpalte: {2}", result.ErrorInfo.ErrorValue, result.ErrorInfo.Line, result.ErrorInfo.Column);
+            errorMsg = string.Format("{0}\r\nWert: \"{1}\"\r\nZeile: {2}\r\nSpalte: {3}", result.ErrorInfo.Message, result.ErrorInfo.ErrorValue, result.ErrorInfo.Line, result.ErrorInfo.Column);
           }
           else
           {
             if (result.Count > 1)
               caption = "Es sind Fehler aufgetreten";
-            errorMsg = string.Format(result.ErrorInfo.Message);
+            errorMsg = result.ErrorInfo.Message;
           }
           XtraMessageBox.Show(this.LookAndFeel.ActiveLookAndFeel, errorMsg, caption,
                               MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
