@@ -35,8 +35,8 @@ namespace AkteImporter.UI.Base
         }
 
         /// <summary>
-        /// Hash code and equality come from the model; without a model, from the controller itself. A
-        /// controller always equals itself.
+        /// Hash code and equality come from the model, so controllers holding equal models are equal;
+        /// without a model, from the controller itself. A controller always equals itself.
         /// </summary>
         public override int GetHashCode()
         {
@@ -45,7 +45,7 @@ namespace AkteImporter.UI.Base
 
         public override bool Equals(object obj)
         {
-            return ReferenceEquals(this, obj) || (Model?.Equals(obj) ?? false);
+            return ReferenceEquals(this, obj) || (Model?.Equals((obj as Controller<TModel>)?.Model) ?? false);
         }
     }
 }

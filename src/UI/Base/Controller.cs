@@ -61,7 +61,7 @@ namespace AkteImporter.UI.Base
                 InitializationCompleted(
                     this, 
                     new AsyncCompletedEventArgs (
-                        null, 
+                        ((Task)result).Exception?.InnerException, 
                         !result.IsCompleted, 
                         result.AsyncState
                    )
