@@ -226,7 +226,11 @@ namespace AkteImporter.UI.Controls
             if (!(sender is Label))
                 throw new Exception("Ungültiges Label");
 
-            lbl.Font = new Font(lbl.Font, FontStyle.Underline);
+            var oldFont = lbl.Font;
+            lbl.Font = new Font(oldFont, FontStyle.Underline);
+            // Only fonts made here are disposed; the inherited font belongs to the parent.
+            if (oldFont != lbl.Parent.Font)
+                oldFont.Dispose();
         }
 
         private void LblOnMouseLeave(object sender, EventArgs eventArgs)
@@ -235,7 +239,10 @@ namespace AkteImporter.UI.Controls
             if (!(sender is Label))
                 throw new Exception("Ungültiges Label");
 
-            lbl.Font = new Font(lbl.Font, FontStyle.Regular);
+            var oldFont = lbl.Font;
+            lbl.Font = new Font(oldFont, FontStyle.Regular);
+            if (oldFont != lbl.Parent.Font)
+                oldFont.Dispose();
         }
 
         private void LblOnClick(object sender, EventArgs eventArgs)
