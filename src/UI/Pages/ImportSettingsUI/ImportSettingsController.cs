@@ -112,6 +112,7 @@ namespace AkteImporter.UI.Pages.ImportSettingsUI
                 }
                 Model.ReadFrom = value;
                 OnPropertyChanged("ReadFrom");
+                OnPropertyChanged("ReadCountMaxValue");
             }
         }
 
@@ -352,7 +353,7 @@ namespace AkteImporter.UI.Pages.ImportSettingsUI
         public int ReadCountMaxValue
         {
             // The stored maximum is reduced by ReadFrom, so a stored 100 with ReadFrom 10 reads
-            // back as 90. Changing ReadFrom does not raise a notice for this property.
+            // back as 90. Changing ReadFrom raises a notice for this property too.
             get { return _readCountMaxValue-ReadFrom; }
             set
             {

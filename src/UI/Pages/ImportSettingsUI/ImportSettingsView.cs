@@ -323,11 +323,12 @@ namespace AkteImporter.UI.Pages.ImportSettingsUI
 
 		private void btnSetColumns_Click(object sender, EventArgs e)
 		{
-			var form = new AddColumnsFixedSizeForm(AktController.ColumnLengths);
-
-			if (form.ShowDialog() == DialogResult.OK)
+			using (var form = new AddColumnsFixedSizeForm(AktController.ColumnLengths))
 			{
-				AktController.ColumnLengths = form.ColumnLengths;
+				if (form.ShowDialog() == DialogResult.OK)
+				{
+					AktController.ColumnLengths = form.ColumnLengths;
+				}
 			}
 		}
 
@@ -348,7 +349,7 @@ namespace AkteImporter.UI.Pages.ImportSettingsUI
 				return;
 			}
 
-			if (num == 0)
+			if (num <= 0)
 			{
 				e.Cancel = false;
 				this.errorProvider1.SetError(this.txtFixedYear, "Bitte geben sie eine Jahrezahl > 0 an.");
@@ -468,9 +469,14 @@ namespace AkteImporter.UI.Pages.ImportSettingsUI
 
 		private void txtFileSeparator_EditValueChanged(object sender, EventArgs e)
 		{
-			if (AktController.DocSeparator.ToString() == AktController.Separator.ToString())
+			// The typed text is checked; DocSeparator takes it only on Leave.
+			if (txtFileSeparator.Text == AktController.Separator.ToString())
 			{
 				this.errorProvider1.SetError(this.txtFileSeparator, "Dokument- und Feldseparator dürfen nicht identisch sein!");
+			}
+			else if (txtFileSeparator.Text != "")
+			{
+				this.errorProvider1.SetError(this.txtFileSeparator, "");
 			}
 		}
 
