@@ -54,7 +54,7 @@ public partial class CustomizeColumnHeaderView: View
 		IExportRecordHeader header = gridView1.GetRow(rowIndex) as IExportRecordHeader;
 		// Headers without definitions do not open the window, which matches the disabled button
 		// drawn below.
-		if(header != null && !header.HasDefinitions())
+		if(header == null || !header.HasDefinitions())
 			return;
 
 		_Controller.ShowDefinitionWindow(header);
