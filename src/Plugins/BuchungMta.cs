@@ -1601,11 +1601,10 @@ namespace AkteImporter.Plugins
         //Skonto Steuersatz
         var flagOssISO2StSatz_Skonto = false;
         decimal ossISO2StSatz_Skonto = 0;
-        // A rate of 0 is treated as absent. The value is read with Convert.ToInt32, so a rate with
-        // a fractional part raises an exception.
+        // A rate of 0 is treated as absent.
         if (line.Contains("OssISO2StSatz_Skonto") && Convert.ToDecimal(line["OssISO2StSatz_Skonto"].Value) != 0)
         {
-          ossISO2StSatz_Skonto = Convert.ToInt32(line["OssISO2StSatz_Skonto"].Value);
+          ossISO2StSatz_Skonto = Convert.ToDecimal(line["OssISO2StSatz_Skonto"].Value);
           flagOssISO2StSatz_Skonto = true;
         }
 
@@ -1696,7 +1695,7 @@ namespace AkteImporter.Plugins
         decimal ossISO2StSatzUrspr_Skonto = 0;
         if (line.Contains("OssISO2StSatzUrspr_Skonto") && Convert.ToDecimal(line["OssISO2StSatzUrspr_Skonto"].Value) != 0)
         {
-          ossISO2StSatzUrspr_Skonto = Convert.ToInt32(line["OssISO2StSatzUrspr_Skonto"].Value);
+          ossISO2StSatzUrspr_Skonto = Convert.ToDecimal(line["OssISO2StSatzUrspr_Skonto"].Value);
           flagOssISO2StSatzUrspr_Skonto = true;
         }
 
@@ -1717,7 +1716,7 @@ namespace AkteImporter.Plugins
         decimal datev_EUStSatz = 0;
         if (line.Contains("OssISO2StSatz_Datev") && Convert.ToDecimal(line["OssISO2StSatz_Datev"].Value) != 0)
         {
-          datev_EUStSatz = Convert.ToInt32(line["OssISO2StSatz_Datev"].Value);
+          datev_EUStSatz = Convert.ToDecimal(line["OssISO2StSatz_Datev"].Value);
           flagDatev_EUStSatz = true;
         }
 
@@ -1738,7 +1737,7 @@ namespace AkteImporter.Plugins
         decimal datev_EUStSatz_Urspr = 0;
         if (line.Contains("OssISO2StSatzUrspr_Datev") && Convert.ToDecimal(line["OssISO2StSatzUrspr_Datev"].Value) != 0)
         {
-          datev_EUStSatz_Urspr = Convert.ToInt32(line["OssISO2StSatzUrspr_Datev"].Value);
+          datev_EUStSatz_Urspr = Convert.ToDecimal(line["OssISO2StSatzUrspr_Datev"].Value);
           flagDatev_EUStSatz_Urspr = true;
         }
 

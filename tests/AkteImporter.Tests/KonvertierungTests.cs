@@ -59,6 +59,20 @@ namespace AkteImporter.Tests
                 Assert.Contains("pdtValuta=20.02.2024", mta);
                 Assert.Contains("pcMenge1=2,5", mta);
                 Assert.EndsWith("END_OF_FILE", mta.TrimEnd());
+
+                // an OSS Skonto rate with a fractional part, and one left empty
+                system = umgebung.Importsystem("oss.xml", "Buchung", "Buchungen", "mta",
+                    BuchungHeader + TestUmgebung.Header(48, "10itStSchlZuwSkto", "AlphaNumeric", "Default")
+                    + TestUmgebung.Header(58, "OssISO2Land_Skonto", "AlphaNumeric", "Default")
+                    + TestUmgebung.Header(59, "OssISO2StSatz_Skonto", "Numeric", "Default"), MitUeberschrift);
+                db = new AkteImporterDB();
+                db.LoadImportSystem(system);
+                db.LoadImportFile(umgebung.Datei("oss.csv", "BelegDtm;Betrag;Kto;GKto;BuTxt;StSchl;Land;Satz\r\n"
+                    + "15.01.2024;119,00;1200;8400;Rechnung 4711;;FR;5,5\r\n16.01.2024;59,50;1200;8400;Gutschrift;;;\r\n"));
+                ergebnis = db.Convert(ziel);
+
+                Assert.False(ergebnis.HasError, ergebnis.ErrorInfo?.Message);
+                Assert.Single(Regex.Matches(File.ReadAllText(ziel, Encoding.GetEncoding(1252)), "pcOssStSatz_Skonto=5,5"));
             }
         }
 
