@@ -118,11 +118,11 @@ namespace AkteImporter
             {
                 // The output name comes from pvParams[2][1] inside psMetafilePath, and the input
                 // is pvParams[1][1]; Convert takes the input first, as in the dialog branch below.
-                string sourceFile = Path.Combine(this.psMetafilePath, ((dynamic)this.pvParams)[2][1]);
-                sourceFile = sourceFile.GetUniqueFileName();
-                string targetFile = ((dynamic)this.pvParams)[1][1];
+                string targetFile = Path.Combine(this.psMetafilePath, ((dynamic)this.pvParams)[2][1]);
+                targetFile = targetFile.GetUniqueFileName();
+                string sourceFile = ((dynamic)this.pvParams)[1][1];
 
-                var result = this._aiApp.Convert(targetFile, sourceFile);
+                var result = this._aiApp.Convert(sourceFile, targetFile);
                 if (result.HasError)
                 {
                     this._events.gExpAppError(2001, result.ErrorInfo.Column, result.ErrorInfo.Message);
@@ -131,13 +131,13 @@ namespace AkteImporter
                 }
                 else
                 {
-                    if (File.Exists(sourceFile))
-                        sourceFile.MakeFileReadableForEveryone(this._events);
-
                     if (File.Exists(targetFile))
+                        targetFile.MakeFileReadableForEveryone(this._events);
+
+                    if (File.Exists(sourceFile))
                     {
-                        var filename = Path.GetFileNameWithoutExtension(targetFile);
-                        var extension = Path.GetExtension(targetFile);
+                        var filename = Path.GetFileNameWithoutExtension(sourceFile);
+                        var extension = Path.GetExtension(sourceFile);
 
                         // For input data.csv the archive name is yyyyMMdd_HHmmss_data.csv in the
                         // folder from pvParams[3][1].
@@ -146,7 +146,7 @@ namespace AkteImporter
 
                         // The input is archived only after a successful conversion, so a failed
                         // run leaves it in place to be picked up again.
-                        File.Move(targetFile, archiveFile);
+                        File.Move(sourceFile, archiveFile);
                     }
                    
                     this._events.gExpAppExportInit();
