@@ -11,7 +11,7 @@ namespace AkteImporter.UI.Pages.ImportSettingsUI
         {
             // The controller starts with no model; Refresh assigns one once an import system is
             // known.
-            Controller = new ImportSettingsController(null) as ImportSettingsController;
+            Controller = new ImportSettingsController(null);
             View = new ImportSettingsView(Controller as ImportSettingsController);
             Controller.PropertyChanged += Controller_PropertyChanged;
         }
