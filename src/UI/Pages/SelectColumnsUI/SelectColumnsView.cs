@@ -766,7 +766,7 @@ namespace AkteImporter.UI.Pages.SelectColumnsUI
             {
                 // The "empty" placeholder may be added any number of times. Each addition gets its
                 // own copy so that the rows stay distinct objects.
-                headerVal = (object)headerVal.Copy() as ExportRecordHeader;
+                headerVal = headerVal.Copy() as ExportRecordHeader;
             }
 
             AktController.Add(headerVal);
@@ -834,7 +834,7 @@ namespace AkteImporter.UI.Pages.SelectColumnsUI
 
             // The new value is checked on a copy, so the row keeps its old predefined value when
             // the plugin rejects the input.
-            ExportRecordHeader newExRecHeader = (object)exportRecordHeader.Copy() as ExportRecordHeader;
+            ExportRecordHeader newExRecHeader = exportRecordHeader.Copy() as ExportRecordHeader;
             if (newExRecHeader == null)
             {
                 return;
