@@ -87,9 +87,8 @@ namespace AkteImporter.UI.Pages.ImportSettingsUI
 
 		private void CboThousandsSeparatorOnEditValueChanged(object sender, EventArgs eventArgs)
 		{
-			var temp = (string) cboThousandsSeparator.EditValue;
 			// Unknown text leaves ThousandsSeparator unchanged.
-			switch (temp)
+			switch ((string) cboThousandsSeparator.EditValue)
 			{
 				case "Punkt":
 					AktController.ThousandsSeparator = '.';
@@ -108,8 +107,7 @@ namespace AkteImporter.UI.Pages.ImportSettingsUI
 
 		private void CboDecimalSeparatorOnEditValueChanged(object sender, EventArgs eventArgs)
 		{
-			var temp = (string) cboDecimalSeparator.EditValue;
-			switch (temp)
+			switch ((string) cboDecimalSeparator.EditValue)
 			{
 				case "Punkt":
 					AktController.DecimalSeparator = '.';
