@@ -260,10 +260,10 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
             // The dialog is shown again only when the entered name already exists. OK with a new
             // name, or Cancel, ends the loop. The same form instance keeps its entries between
             // rounds.
-            bool badName;
+            bool nameIsFree;
             do
             {
-                badName = true;
+                nameIsFree = true;
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     if (_Controller.CheckImportSystemNameExists(frm.ImportSystemName))
@@ -280,7 +280,7 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
                                             "ImportSystem bereits vorhanden",
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Information );
-                        badName = false;
+                        nameIsFree = false;
                     }
                     else
                     {
@@ -295,7 +295,7 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
                         _Controller.SelectImportSystem(importSystemMetaData);
                     }
                 }
-            } while (!badName);
+            } while (!nameIsFree);
             
             frm.Dispose();
         }
@@ -308,10 +308,10 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
             }
 
             CopyImportSystemForm frm = new CopyImportSystemForm(_Controller.SelectedImportSystem);
-            bool badName;
+            bool nameIsFree;
             do
             {
-                badName = true;
+                nameIsFree = true;
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     if (_Controller.CheckImportSystemNameExists(frm.ImportSystemName))
@@ -326,7 +326,7 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
                                             "ImportSystem bereits vorhanden",
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Information );
-                        badName = false;
+                        nameIsFree = false;
                     }
                     else
                     {
@@ -340,7 +340,7 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
                         SelectNode( importSystemMetaData );
                     }
                 }
-            } while ( !badName );
+            } while ( !nameIsFree );
 
             frm.Dispose();
         }
@@ -351,10 +351,10 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
 
             RenameImportSystemForm frm = new RenameImportSystemForm(oldSystemName);
             
-            bool badName;
+            bool nameIsFree;
             do
             {
-                badName = true;
+                nameIsFree = true;
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     if (_Controller.CheckImportSystemNameExists(frm.NewName))
@@ -369,7 +369,7 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
                                             "ImportSystem bereits vorhanden",
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Information );
-                        badName = false;
+                        nameIsFree = false;
                     }
                     else
                     {
@@ -380,7 +380,7 @@ namespace AkteImporter.UI.Pages.ImportConfigurationUI
                         SelectNode( _Controller.SelectedImportSystemMetaData );
                     }
                 }
-            } while (!badName);
+            } while (!nameIsFree);
 
             frm.Dispose();
         }
