@@ -36,9 +36,9 @@ namespace AkteImporter.Modules
                     // With a filter set, only plugins whose import type flags are all within the
                     // filter are listed, and plugins without an import type are hidden; without a
                     // filter every plugin except KostBuchung is listed.
-                    if (this.Filter != 0)  
+                    if (this.Filter != ImportType.NONE)  
                     {
-                        if(key.ImportType == 0)
+                        if(key.ImportType == ImportType.NONE)
                         {
                             continue;
                         }
