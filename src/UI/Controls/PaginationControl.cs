@@ -164,16 +164,16 @@ namespace AkteImporter.UI.Controls
             {
                 if (c is Label)
                 {
-                    var tmpLbl = c as Label;
+                    var lbl = c as Label;
 
                     // Tag holds the page index set in AddLabel; the current page's label is teal.
-                    if ((int)tmpLbl.Tag == pageNumber)
+                    if ((int)lbl.Tag == pageNumber)
                     {
-                        tmpLbl.ForeColor = Color.Teal;
+                        lbl.ForeColor = Color.Teal;
                     }
                     else
                     {
-                        tmpLbl.ForeColor = Color.Black;
+                        lbl.ForeColor = Color.Black;
                     }
                 }
             }
