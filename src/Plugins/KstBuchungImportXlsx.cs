@@ -84,9 +84,9 @@ namespace AkteImporter.Plugins
                 // the root once the root has been added.
                 doc.InsertBefore(decl, Tsenit);
 
-                System.Xml.XmlAttribute TsenitXearted = doc.CreateAttribute("ExportedSystem");
-                TsenitXearted.InnerText = "[tse:nit]";
-                Tsenit.Attributes.Append(TsenitXearted);
+                System.Xml.XmlAttribute TsenitExportedSystem = doc.CreateAttribute("ExportedSystem");
+                TsenitExportedSystem.InnerText = "[tse:nit]";
+                Tsenit.Attributes.Append(TsenitExportedSystem);
 
                 System.Xml.XmlAttribute TsenitLangVer = doc.CreateAttribute("LangVer");
                 TsenitLangVer.InnerText = "XML";
