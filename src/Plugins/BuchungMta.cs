@@ -1754,26 +1754,26 @@ namespace AkteImporter.Plugins
         //Fehlerausgabe einer ungültigen Datenzeile / Validierung der Sätze und Ausgabe der Fehlermeldung
         if (!(kto.HasValue && gKto.HasValue))
         {
-          string str3 = $"In Datensatz Nr. {counter} fehlt das ";
-          string str4 = "";
+          string meldungAnfang = $"In Datensatz Nr. {counter} fehlt das ";
+          string kontoMeldung = "";
           if (_ktoField && !_gKtoField)
           {
-            str4 = str3 + "Gegenkonto.";
+            kontoMeldung = meldungAnfang + "Gegenkonto.";
           }
           if (!_ktoField && _gKtoField)
           {
-            str4 = str3 + "Konto.";
+            kontoMeldung = meldungAnfang + "Konto.";
           }
           if (_soll && !_haben)
           {
-            str4 = str3 + "Habenkonto.";
+            kontoMeldung = meldungAnfang + "Habenkonto.";
           }
           if (!_soll && _haben)
           {
-            str4 = str3 + "Sollkonto.";
+            kontoMeldung = meldungAnfang + "Sollkonto.";
           }
-          string str1 = "Weitere Werte des Datensatzes: \n Buchungsdatum:\t \"" + buchungsDatum.Date.ToShortDateString() + "\" \n Belegfeld1:\t \"" + belegFeld1 + "\" \n Belegfeld2:\t \"" + belegFeld2 + "\" \n Buchungstext:\t \"" + buchungsText + "\" \n\n Möchten sie mit der Konvertierung fortfahren?";
-          if (MessageBox.Show(str4 + str1, "Buchungen konvertieren", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+          string weitereWerte = "Weitere Werte des Datensatzes: \n Buchungsdatum:\t \"" + buchungsDatum.Date.ToShortDateString() + "\" \n Belegfeld1:\t \"" + belegFeld1 + "\" \n Belegfeld2:\t \"" + belegFeld2 + "\" \n Buchungstext:\t \"" + buchungsText + "\" \n\n Möchten sie mit der Konvertierung fortfahren?";
+          if (MessageBox.Show(kontoMeldung + weitereWerte, "Buchungen konvertieren", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
           {
             continue;
           }
@@ -1781,46 +1781,46 @@ namespace AkteImporter.Plugins
         }
 
         //Validierung 2 OSS-Felder
-        string str2 = "";
+        string ossMeldung = "";
         // Any rate whose country code is missing or not 2 characters long makes the record
         // importable only by skipping it; answering No stops the whole conversion without writing
         // the file.
         if (flagOssStSatz_Soll && !flagOssISO2Land_Soll)
         {
-          str2 = "OSS-Bestimmungsland am Konto:" + Environment.NewLine;
+          ossMeldung = "OSS-Bestimmungsland am Konto:" + Environment.NewLine;
         }
         if (flagOssStSatz_Haben && !flagOssISO2Land_Haben)
         {
-          str2 = str2 + "OSS-Bestimmungsland am Gegenkonto:" + Environment.NewLine;
+          ossMeldung = ossMeldung + "OSS-Bestimmungsland am Gegenkonto:" + Environment.NewLine;
         }
         if (flagOssStSatzUrspr_Soll && !flagOssISO2LandUrspr_Soll)
         {
-          str2 = str2 + "OSS-Ursprungsland am Konto:" + Environment.NewLine;
+          ossMeldung = ossMeldung + "OSS-Ursprungsland am Konto:" + Environment.NewLine;
         }
         if (flagOssStSatzUrspr_Haben && !flagOssISO2LandUrspr_Haben)
         {
-          str2 = str2 + "OSS-Ursprungsland am Gegenkonto:" + Environment.NewLine;
+          ossMeldung = ossMeldung + "OSS-Ursprungsland am Gegenkonto:" + Environment.NewLine;
         }
         if (flagDatev_EUStSatz && !flagDatev_ISO2Land)
         {
-          str2 = str2 + "OSS-Bestimmungsland Datev:" + Environment.NewLine;
+          ossMeldung = ossMeldung + "OSS-Bestimmungsland Datev:" + Environment.NewLine;
         }
         if (flagDatev_EUStSatz_Urspr && !flagDatev_ISO2Land_Urspr)
         {
-          str2 = str2 + "OSS-Ursprungsland Datev:" + Environment.NewLine;
+          ossMeldung = ossMeldung + "OSS-Ursprungsland Datev:" + Environment.NewLine;
         }
         if (flagOssISO2StSatz_Skonto && !flagOssISO2Land_Skonto)
         {
-          str2 = str2 + "OSS-Bestimmungsland Skonto:" + Environment.NewLine;
+          ossMeldung = ossMeldung + "OSS-Bestimmungsland Skonto:" + Environment.NewLine;
         }
         if (flagOssISO2StSatzUrspr_Skonto && !flagOssISO2LandUrspr_Skonto)
         {
-          str2 = str2 + "OSS-Ursprungsland Skonto:" + Environment.NewLine;
+          ossMeldung = ossMeldung + "OSS-Ursprungsland Skonto:" + Environment.NewLine;
         }
-        if (str2 != "")
+        if (ossMeldung != "")
         {
-          str2 = str2 + $"In Datensatz Nr. {counter} fehlt das ISO2-Kennzeichen." + Environment.NewLine + "Ein Import dieses Datensatzes ist nicht möglich. Soll die Konvertierung fortgesetzt werden?";
-          if (MessageBox.Show(str2, "Buchungen konvertieren", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+          ossMeldung = ossMeldung + $"In Datensatz Nr. {counter} fehlt das ISO2-Kennzeichen." + Environment.NewLine + "Ein Import dieses Datensatzes ist nicht möglich. Soll die Konvertierung fortgesetzt werden?";
+          if (MessageBox.Show(ossMeldung, "Buchungen konvertieren", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
           {
             continue;
           }
