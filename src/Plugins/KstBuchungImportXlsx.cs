@@ -29,8 +29,7 @@ namespace AkteImporter.Plugins
         /// </summary>
         public override FehlerMeldungen IsValidExportRecordHeader(ExportRecordHeader header)
         {
-            var fm = new FehlerMeldungen();
-            return fm;
+            return new FehlerMeldungen();
         }
 
         public override string DefaultFileName => @"Kostbuchungen_000.Xml";

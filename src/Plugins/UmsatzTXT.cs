@@ -66,12 +66,9 @@ namespace AkteImporter.Plugins
         {
             get
             {
-                string dfltFileName = string.Empty;
                 // Date and time without separators in any culture: eight digits "ddMMyyyy" and four
                 // "HHmm".
-                dfltFileName = $"BA_Mutli_Banking_{DateTime.Now.ToString("ddMMyyyy")}_{DateTime.Now.ToString("HHmm")}.txt";                  
-
-                return dfltFileName;
+                return $"BA_Mutli_Banking_{DateTime.Now.ToString("ddMMyyyy")}_{DateTime.Now.ToString("HHmm")}.txt";
             }
         }
 
@@ -450,8 +447,7 @@ namespace AkteImporter.Plugins
                 }
                 else if (konto.Length < 10)
                 {
-                    string NewKonto = konto.PadLeft(10, '0');
-                    kontoNeu = NewKonto;
+                    kontoNeu = konto.PadLeft(10, '0');
                     return;
                 }
                 else if (konto.Length > 10)
