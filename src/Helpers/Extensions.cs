@@ -24,17 +24,17 @@ namespace AkteImporter.Helpers
         internal static string[] SplitByLength(this string s, params ColumnLengthInfo[] lengths)
         {
             IList<string> result = new List<string>();
-            string test = s;
+            string rest = s;
             if (lengths != null)
             {
                 foreach (ColumnLengthInfo info in lengths)
                 {
-                    IEnumerable<char> chars = test.Take(info.ColumnLength);
+                    IEnumerable<char> chars = rest.Take(info.ColumnLength);
                     // If the rest is shorter than the next length, cutting stops and the rest
                     // becomes one piece. Example: "ABCD" with lengths 2 and 5 gives "AB", "CD".
-                    if (test.Count() < info.ColumnLength)
+                    if (rest.Count() < info.ColumnLength)
                         break;
-                    test = test.Remove(0, info.ColumnLength);
+                    rest = rest.Remove(0, info.ColumnLength);
                     System.Text.StringBuilder builder = new System.Text.StringBuilder();
                     foreach (char c in chars)
                     {
@@ -43,8 +43,8 @@ namespace AkteImporter.Helpers
                     result.Add(builder.ToString());
                 }
             }
-            if (!string.IsNullOrEmpty(test))
-                result.Add(test);
+            if (!string.IsNullOrEmpty(rest))
+                result.Add(rest);
 
             return result.ToArray();
         }
